@@ -136,10 +136,8 @@ namespace
 		{
 			try
 			{
-				for (int i = 0;i <= (NamedParameters.Count - 1);i = i + 1)
+				for (int i = NamedParameters.Count - 1;i >= 0;i = i - 1)
 				{
-					// Removal shifts later entries down while i still advances. An entry directly
-					// after a removed one is not compared in the same pass.
 					if (NamedParameters[i].AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE.ToUpper().Trim() ==
 					    ParamName.ToUpper().Trim())
 						NamedParameters.RemoveAt(i);

@@ -12,7 +12,7 @@ namespace ASAP_Configurator.Pages.AddressKindStackDebugView
     /// place of another. Each step either picks the next step by writing nextState, or sets
     /// exitMode to end the run.
     /// </summary>
-    internal class getCOMRedirectionSectionGetMethodSignature
+    internal partial class getCOMRedirectionSectionGetMethodSignature
     {
         public static string getRngBinaryArrayTypeEnum = null!;
         public static string PercentDecimalSeparatorInternalStore = null!;
@@ -128,7 +128,7 @@ namespace ASAP_Configurator.Pages.AddressKindStackDebugView
             // Gives 0x13 (19) when a reader is open and 0x12 (18) when it is null. Only that null
             // check separates the two paths, so a step that clears the reader also changes the
             // branch.
-            nextState = (reader != null ? 0 : 1) * 1 + 0x12;
+            nextState = (reader != null ? 1 : 0) * 1 + 0x12;
             return false;
         }
         static bool BranchOnMoreNames(ref int nextState, ref int exitMode, ref int resumeState,

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+namespace ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter
+{
+    /// <summary>
+    /// One named parameter that ASAP_Suite._class_NamedCommandlineArguments defines, looks for on
+    /// the command line and reports.
+    /// </summary>
+    internal class getNextIObservable
+    {
+        /// <summary>The parameter's name, as it stands on the command line.</summary>
+        public string AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE;
+        /// <summary>How many values follow the name.</summary>
+        public int setExecutionGetUnicodeCategory;
+        /// <summary>Whether the parameter is mandatory.</summary>
+        public bool getHasFlushedFinalBlocksetExitCode;
+        /// <summary>The parameter's description.</summary>
+        public string SerializableValueClassesAccessible;
+        /// <summary>Whether the parameter was found on the command line.</summary>
+        public bool ErrorWrapperIgnoreNonSpace;
+        /// <summary>The values collected after the name.</summary>
+        public List<string> ComposedOfNoPublicMembersAddFullTrustAssembly;
+    }
+}

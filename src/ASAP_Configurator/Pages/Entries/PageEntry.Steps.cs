@@ -1,0 +1,12 @@
+namespace ASAP_Configurator.Pages.Entries;
+
+internal partial class PageEntry
+{
+	/// <summary>
+	/// PageEntry holds no steps, so its step table is empty.
+	/// </summary>
+	private static void getSyncRootThrowExceptionForHR()
+	{
+		offsets = new nint[0];
+	}
+}

@@ -1,0 +1,76 @@
+using System.IO;
+using ASAP_Configurator.Classes;
+using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using Xunit;
+
+namespace ASAP_Configurator.Tests
+{
+    public class SettingsLoaderTests
+    {
+        private const string DataFile = @"{
+  ""Program"": { ""Path"": ""C:\\Tools\\report.exe"" },
+  ""Options"": { ""ProgramPathRelative"": false, ""ExecuteOnlyOncePerComputer"": true, ""RestrictAccess"": false },
+  ""Access"": { ""Users"": [ ""alice"", ""bob"" ], ""Groups"": [ ""staff"" ] },
+  ""Domains"": { ""Names"": [ ""corp.example.com"", ""tenant@example.onmicrosoft.com"" ] }
+}";
+
+        internal static string WriteFile(string text, string extension = ".json")
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + extension);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        [Fact]
+        public void LoadsTheDataFileTheNameFieldNames()
+        {
+            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            Assert.True(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            Assert.Equal(@"C:\Tools\report.exe", getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment);
+            Assert.True(getCOMRedirectionSectionGetMethodSignature.TimeZoneNotFoundExceptionIsReadOnlyAttribute);
+            Assert.Equal(new[] { "alice", "bob" }, getCOMRedirectionSectionGetMethodSignature.InitialCountSetContextNameObject);
+            Assert.Equal(new[] { "staff" }, getCOMRedirectionSectionGetMethodSignature.FromSerializedStringgetSetting);
+        }
+
+        [Fact]
+        public void DomainNamesReachTheConfiguration()
+        {
+            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            Assert.True(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            Assert.Equal(2, Asap.configuration.DomainNamesCount);
+            Assert.Equal("tenant@example.onmicrosoft.com", Asap.configuration.DomainNames[1]);
+        }
+
+        [Fact]
+        public void MissingFileGivesFalse()
+        {
+            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Assert.False(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+        }
+
+        [Fact]
+        public void FileThatIsNotJsonGivesFalseAndIsReleased()
+        {
+            string path = WriteFile("this is not JSON");
+            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = path;
+            Assert.False(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void ConnectorFileIsLoaded()
+        {
+            ASAPConnector_ELB_Logic.Instance.LoadConnectorFile(WriteFile(DataFile, ".elnk"));
+            Assert.Equal(@"C:\Tools\report.exe", getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment);
+        }
+
+        [Fact]
+        public void FileThatIsNotAConnectorFileThrows()
+        {
+            Assert.Throws<InvalidDataException>(() => ASAPConnector_ELB_Logic.Instance.LoadConnectorFile(WriteFile("[1, 2, 3]", ".elnk")));
+        }
+    }
+}
