@@ -16,7 +16,6 @@ namespace ASAP_Configurator.Pages
         {
             InitializeComponent();
             Title = title;
-            Owner = Application.Current.MainWindow;
             txtNames.Text = string.Join(Environment.NewLine, names ?? new string[0]);
             this.keep = keep;
         }

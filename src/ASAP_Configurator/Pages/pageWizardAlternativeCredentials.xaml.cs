@@ -46,10 +46,7 @@ namespace ASAP_Configurator.Pages
                 {
                     foreach (string item in cbTenantDomain.Items)
                     {
-                        // Only the stored domain is lowercased, not the list item, so a list entry
-                        // with any uppercase letter never matches. In that case the first entry
-                        // selected above stays selected.
-                        if (item.Equals(Asap.configuration.Domain.ToLower()))
+                        if (item.ToLower().Equals(Asap.configuration.Domain.ToLower()))
                         {
                             cbTenantDomain.SelectedItem = item;
                         }
@@ -69,7 +66,7 @@ namespace ASAP_Configurator.Pages
                 {
                     foreach (string item in cbLocalDomain.Items)
                     {
-                        if (item.Equals(Asap.configuration.Domain.ToLower()))
+                        if (item.ToLower().Equals(Asap.configuration.Domain.ToLower()))
                         {
                             cbLocalDomain.SelectedItem = item;
                         }
