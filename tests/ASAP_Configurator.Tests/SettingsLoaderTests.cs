@@ -48,12 +48,19 @@ namespace ASAP_Configurator.Tests
             Assert.False(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
         }
 
-        [Fact]
-        public void FileThatIsNotJsonGivesFalseAndIsReleased()
+        [Theory]
+        [InlineData("this is not JSON")]
+        [InlineData(@"{ ""Program"": { ""Path"": ""C:\\Other\\tool.exe"" },
+  ""Options"": { ""ProgramPathRelative"": true, ""ExecuteOnlyOncePerComputer"": false, ""RestrictAccess"": true },
+  ""Access"": { ""Users"": null, ""Groups"": [ ""guests"" ] }, ""Domains"": { ""Names"": [] } }")]
+        public void RefusedFileGivesFalseChangesNothingAndIsReleased(string text)
         {
-            string path = WriteFile("this is not JSON");
+            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            Assert.True(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            string path = WriteFile(text);
             getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = path;
             Assert.False(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            Assert.Equal(@"C:\Tools\report.exe", getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment);
             using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
             {
             }

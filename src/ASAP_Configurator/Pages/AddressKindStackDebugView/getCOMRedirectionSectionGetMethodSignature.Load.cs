@@ -108,6 +108,7 @@ namespace ASAP_Configurator.Pages.AddressKindStackDebugView
             bool oncePerComputer = Convert.ToBoolean(options["ExecuteOnlyOncePerComputer"], culture);
             bool restrictAccess = Convert.ToBoolean(options["RestrictAccess"], culture);
             JArray users = (JArray)sections["Access"]["Users"];
+            string[] userNames = new string[users.Count];
             string[] groups = ((JArray)sections["Access"]["Groups"]).ToObject<string[]>();
             string[] domains = ((JArray)sections["Domains"]["Names"]).ToObject<string[]>();
 
@@ -118,7 +119,7 @@ namespace ASAP_Configurator.Pages.AddressKindStackDebugView
             FromSerializedStringgetSetting = groups;
             Asap.configuration.DomainNames = domains;
             names = users;
-            InitialCountSetContextNameObject = new string[names.Count];
+            InitialCountSetContextNameObject = userNames;
             index = 0;
             nextState = 15;
             return false;
