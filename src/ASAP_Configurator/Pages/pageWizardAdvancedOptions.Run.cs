@@ -40,7 +40,7 @@ namespace ASAP_Configurator.Pages
 			table[3] = (nint)(StartStep)(&LPArrayAllowPartiallyTrustedCallersAttribute);
 			table[4] = (nint)(StartStep)(&ContinueToOncePerComputer);
 			table[5] = (nint)(StartStep)(&DumpStackgetSetting);
-			table[6] = (nint)(StartStep)(&ContinueToRelativePath);
+			table[6] = (nint)(StartStep)(&ContinueToProgramFile);
 			table[7] = (nint)(StartStep)(&SecuritySafeCriticalAttributeDataAvailable);
 			table[8] = (nint)(StartStep)(&KeepExpansionError);
 			table[10] = (nint)(StartStep)(&InstantiationArgsOpenBaseKey);
@@ -270,8 +270,16 @@ namespace ASAP_Configurator.Pages
 		}
 
 		/// <summary>
-		/// No stored path, or too little known of the program for the summary: on to the
-		/// relative-path box (18).
+		/// No stored path: the program fields are read (10) for the empty text state 0 set, so
+		/// they end empty as they do for a missing file.
+		/// </summary>
+		private static void ContinueToProgramFile(ref int next, ref int exit, ref int resume, Exception error, ref object buffer, ref string text, ref Exception caught, pageWizardAdvancedOptions page)
+		{
+			next = 10;
+		}
+
+		/// <summary>
+		/// Too little known of the program for the summary: on to the relative-path box (18).
 		/// </summary>
 		private static void ContinueToRelativePath(ref int next, ref int exit, ref int resume, Exception error, ref object buffer, ref string text, ref Exception caught, pageWizardAdvancedOptions page)
 		{
