@@ -248,6 +248,13 @@ namespace
 					ReturnValue;
 			}
 
+			// Each analysis starts from no found marks and no collected values.
+			foreach (ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+			{
+				PD.ErrorWrapperIgnoreNonSpace = false;
+				PD.ComposedOfNoPublicMembersAddFullTrustAssembly.Clear();
+			}
+
 			//empty commandline?
 
 			if (CmdArgs.Count() == 0)
@@ -318,9 +325,10 @@ namespace
 							else
 								ParsingOK = false;
 						}
-						// A advances by the full declared count even when fewer values were
-						// present. For example, with args {"x","-f","a"} and -f expecting 2, only
-						// "a" is collected, A becomes 4, and the check A >= 3 below still passes.
+						// Fewer values than declared, because the command line ended first, is a
+						// parsing error.
+						if (CurryOn <= TNE.setExecutionGetUnicodeCategory)
+							ParsingOK = false;
 						A = A + TNE.setExecutionGetUnicodeCategory + 1;
 					}
 					else
@@ -346,8 +354,6 @@ namespace
 				foreach (
 					ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
 				{
-					// The found flags and collected values are never reset here. Repeated analyses
-					// accumulate values and keep earlier found marks.
 					if (PD.getHasFlushedFinalBlocksetExitCode && !PD.ErrorWrapperIgnoreNonSpace)
 						HaveMandatories = false;
 				}

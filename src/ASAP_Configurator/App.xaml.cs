@@ -1,4 +1,5 @@
 using ASAP_Configurator.Pages;
+using System;
 using System.IO;
 using System.Windows;
 
@@ -12,11 +13,9 @@ namespace ASAP_Configurator
             if (e.Args.Length > 0 && File.Exists(e.Args[0]))
             {
                 path = e.Args[0];
-                // Lowercasing makes the ".elnk" check case-insensitive; the lowered path still
-                // opens on case-insensitive Windows file systems.
-                path = path.ToLower();
 
-                if (path.EndsWith(".elnk"))
+                // The ".elnk" check ignores case; the path itself is loaded as given.
+                if (path.EndsWith(".elnk", StringComparison.OrdinalIgnoreCase))
                 {
                     try
                     {

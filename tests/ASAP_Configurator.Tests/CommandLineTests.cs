@@ -35,13 +35,15 @@ namespace ASAP_Configurator.Tests
             Assert.StartsWith("ERROR Some parameters but not all mandatory", results);
         }
 
-        [Fact]
-        public void UnknownTokenFails()
+        [Theory]
+        [InlineData(new[] { "program.exe", "-file", "a", "b", "-unknown" }, "do not match any named parameter")]
+        [InlineData(new[] { "program.exe", "-verbose", "-file", "a" }, "number of values")]
+        public void UnknownTokenOrTooFewValuesFail(string[] args, string reason)
         {
             var parser = FileAndVerbose();
             string results = "";
-            Assert.False(parser.Analyze_CommandLineArgs(new[] { "program.exe", "-file", "a", "b", "-unknown" }, ref results));
-            Assert.Contains("do not match any named parameter", results);
+            Assert.False(parser.Analyze_CommandLineArgs(args, ref results));
+            Assert.Contains(reason, results);
         }
 
         [Theory]
