@@ -19,9 +19,9 @@ namespace
 		_class_NamedCommandlineArguments
 	{
 		public
-			List<ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable> NamedParameters =
+			List<ASAP_Configurator.Pages.CommandLine.CommandlineParameter> NamedParameters =
 			new
-				List<ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable>();
+				List<ASAP_Configurator.Pages.CommandLine.CommandlineParameter>();
 
 		public
 			void
@@ -42,7 +42,7 @@ namespace
 					ReturnValue = false;
 			try
 			{
-				foreach (ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+				foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
 					// Names are compared case-insensitively after trimming, so "-File " matches
 					// "-file".
@@ -63,10 +63,10 @@ namespace
 
 
 		private
-			ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable
+			ASAP_Configurator.Pages.CommandLine.CommandlineParameter
 				get_SupportedParameterDefinition(string ParamName, ref int IndexIfFound)
 		{
-			ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable
+			ASAP_Configurator.Pages.CommandLine.CommandlineParameter
 					ReturnValue = null;
 			try
 			{
@@ -102,10 +102,10 @@ namespace
 				Add_SupportedParameter(string ParamName, int ParamCount, bool ParamIsMandatory,
 				                       string ParamDescription)
 		{
-			ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable
+			ASAP_Configurator.Pages.CommandLine.CommandlineParameter
 					NE =
 						new
-							ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable();
+							ASAP_Configurator.Pages.CommandLine.CommandlineParameter();
 			NE.
 					AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE =
 				ParamName;
@@ -158,7 +158,7 @@ namespace
 					ReturnValue = "";
 			try
 			{
-				foreach (ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+				foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
 					// Each definition becomes one line of semicolon-separated fields: name, count,
 					// mandatory, description, found flag, then each collected value.
@@ -193,7 +193,7 @@ namespace
 					ReturnValue = "Named parameters\r\n";
 			try
 			{
-				foreach (ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+				foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
 					C = C + 1;
 					string
@@ -249,7 +249,7 @@ namespace
 			}
 
 			// Each analysis starts from no found marks and no collected values.
-			foreach (ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+			foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 			{
 				PD.ErrorWrapperIgnoreNonSpace = false;
 				PD.ComposedOfNoPublicMembersAddFullTrustAssembly.Clear();
@@ -262,7 +262,7 @@ namespace
 				// An empty command line is accepted only when no parameter is mandatory.
 				bool
 						NoMandParam = true;
-				foreach (ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+				foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
 					if (PD.getHasFlushedFinalBlocksetExitCode)
 						NoMandParam = false;
@@ -300,7 +300,7 @@ namespace
 						break;
 					int
 							PIndex = -1;
-					ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable
+					ASAP_Configurator.Pages.CommandLine.CommandlineParameter
 							TNE;
 					TNE =
 						get_SupportedParameterDefinition(CmdArgs[A],
@@ -352,7 +352,7 @@ namespace
 				bool
 						HaveMandatories = true;
 				foreach (
-					ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter.getNextIObservable PD in NamedParameters)
+					ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
 					if (PD.getHasFlushedFinalBlocksetExitCode && !PD.ErrorWrapperIgnoreNonSpace)
 						HaveMandatories = false;

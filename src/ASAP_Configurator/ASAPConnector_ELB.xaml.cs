@@ -1,4 +1,4 @@
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using System.Windows;
 
 namespace ASAP_Configurator
@@ -11,10 +11,10 @@ namespace ASAP_Configurator
         public ASAPConnector_ELB()
         {
             InitializeComponent();
-            txtProgramPath.Text = getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment;
-            chkProgramPathRelative.IsChecked = getCOMRedirectionSectionGetMethodSignature.GenericParameterAttributesISOEncoder;
-            chkExecuteOnlyOncePerPC.IsChecked = getCOMRedirectionSectionGetMethodSignature.TimeZoneNotFoundExceptionIsReadOnlyAttribute;
-            chkRestrictAccess.IsChecked = getCOMRedirectionSectionGetMethodSignature.IsFromThisAppDomainFriendAccessAllowedAttribute;
+            txtProgramPath.Text = SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
+            chkProgramPathRelative.IsChecked = SettingsFile.GenericParameterAttributesISOEncoder;
+            chkExecuteOnlyOncePerPC.IsChecked = SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute;
+            chkRestrictAccess.IsChecked = SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute;
         }
     }
 }

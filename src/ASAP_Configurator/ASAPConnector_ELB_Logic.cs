@@ -1,4 +1,4 @@
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using System.IO;
 
 namespace ASAP_Configurator
@@ -17,8 +17,8 @@ namespace ASAP_Configurator
         /// </summary>
         public void LoadConnectorFile(string path)
         {
-            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = path;
-            if (!getCOMRedirectionSectionGetMethodSignature.LoadSettings())
+            SettingsFile.GetHashFromBlobControlAppDomain = path;
+            if (!SettingsFile.LoadSettings())
             {
                 throw new InvalidDataException("Not a connector file: " + path);
             }

@@ -1,6 +1,6 @@
 using ASAP_Configurator.Classes;
 using ASAP_Configurator.Pages;
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using ASAP_Configurator.Pages.Licensing;
 using System;
 using System.IO;
@@ -15,7 +15,7 @@ namespace ASAP_Configurator
         /// </summary>
         public App()
         {
-            getCOMRedirectionSectionGetMethodSignature.LoadSettings();
+            SettingsFile.LoadSettings();
             FunctionClassCode.ProgramWideSettingClass.IsLicensed = LicenseFileReader.ReadLicenseFile(Path.Combine(AppContext.BaseDirectory, LicenseFileReader.LicenseFileName));
             if (FunctionClassCode.ProgramWideSettingClass.IsLicensed)
             {

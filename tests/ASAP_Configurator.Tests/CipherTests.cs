@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using ASAP_Configurator.Pages.Security;
-using ASAP_Suite.ILGeneratorIReference;
+using ASAP_Suite.Cryptography;
 using Xunit;
 
 namespace ASAP_Configurator.Tests
@@ -15,15 +15,15 @@ namespace ASAP_Configurator.Tests
         [Fact]
         public void AesRoundTrip()
         {
-            string cipherText = CompletedTaskInAttribute.Encrypt("Grüße, world", Key, IV);
+            string cipherText = AesCipher.Encrypt("Grüße, world", Key, IV);
             Assert.NotEqual("Grüße, world", cipherText);
-            Assert.Equal("Grüße, world", CompletedTaskInAttribute.Decrypt(cipherText, Key, IV));
+            Assert.Equal("Grüße, world", AesCipher.Decrypt(cipherText, Key, IV));
         }
 
         [Fact]
         public void AesRejectsEmptyKey()
         {
-            var error = Assert.Throws<ArgumentNullException>(() => CompletedTaskInAttribute.Encrypt("text", new byte[0], IV));
+            var error = Assert.Throws<ArgumentNullException>(() => AesCipher.Encrypt("text", new byte[0], IV));
             Assert.Equal("Key", error.ParamName);
         }
 
@@ -31,9 +31,9 @@ namespace ASAP_Configurator.Tests
         public void AesAcceptsBase64WhosePlusBecameSpace()
         {
             string plainText = Enumerable.Range(0, 100).Select(i => "text " + i)
-                .First(text => CompletedTaskInAttribute.Encrypt(text, Key, IV).Contains('+'));
-            string formDecoded = CompletedTaskInAttribute.Encrypt(plainText, Key, IV).Replace('+', ' ');
-            Assert.Equal(plainText, CompletedTaskInAttribute.Decrypt(formDecoded, Key, IV));
+                .First(text => AesCipher.Encrypt(text, Key, IV).Contains('+'));
+            string formDecoded = AesCipher.Encrypt(plainText, Key, IV).Replace('+', ' ');
+            Assert.Equal(plainText, AesCipher.Decrypt(formDecoded, Key, IV));
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
-using ASAP_Suite.ArgIteratorMethodImplAttribute;
+using ASAP_Configurator.Pages.Settings;
+using ASAP_Suite.ProgramFiles;
 using Xunit;
 
 namespace ASAP_Configurator.Tests
@@ -13,28 +13,28 @@ namespace ASAP_Configurator.Tests
         public void ReadsPathSizeAndHashOfTheProgramFile()
         {
             string path = SettingsLoaderTests.WriteFile("not really a program", ".exe");
-            GetXmlNamespaceForMethodResponseIBindableIterable.ContextAttributegetClipboard.getKeysOrderedInEachPartitionFormatGenericParam(path);
-            Assert.Equal(path, getCOMRedirectionSectionGetMethodSignature.DefaultAliasEndOfLine);
-            Assert.Equal("20", getCOMRedirectionSectionGetMethodSignature.InternalLowGetRuntimeResourceString);
-            Assert.Equal(Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path))), getCOMRedirectionSectionGetMethodSignature.TrySetCanceledStringReader);
+            ProgramFileDetails.Reader.ReadIntoSettings(path);
+            Assert.Equal(path, SettingsFile.DefaultAliasEndOfLine);
+            Assert.Equal("20", SettingsFile.InternalLowGetRuntimeResourceString);
+            Assert.Equal(Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path))), SettingsFile.TrySetCanceledStringReader);
         }
 
         [Fact]
         public void MissingProgramFileLeavesEverythingEmpty()
         {
             string path = SettingsLoaderTests.WriteFile("program", ".exe");
-            GetXmlNamespaceForMethodResponseIBindableIterable.ContextAttributegetClipboard.getKeysOrderedInEachPartitionFormatGenericParam(path);
+            ProgramFileDetails.Reader.ReadIntoSettings(path);
             File.Delete(path);
-            GetXmlNamespaceForMethodResponseIBindableIterable.ContextAttributegetClipboard.getKeysOrderedInEachPartitionFormatGenericParam(path);
-            Assert.Equal("", getCOMRedirectionSectionGetMethodSignature.DefaultAliasEndOfLine);
-            Assert.Equal("", getCOMRedirectionSectionGetMethodSignature.InternalLowGetRuntimeResourceString);
-            Assert.Equal("", getCOMRedirectionSectionGetMethodSignature.TrySetCanceledStringReader);
+            ProgramFileDetails.Reader.ReadIntoSettings(path);
+            Assert.Equal("", SettingsFile.DefaultAliasEndOfLine);
+            Assert.Equal("", SettingsFile.InternalLowGetRuntimeResourceString);
+            Assert.Equal("", SettingsFile.TrySetCanceledStringReader);
         }
 
         [Fact]
         public void UnsignedProgramIsNotSigned()
         {
-            Assert.False(StartMenuAPPXFLAGSAPPXMODEL.StrongNameSignatureSizeThreadStart.TaskStartedEntryPoint(SettingsLoaderTests.WriteFile("unsigned", ".exe")));
+            Assert.False(ProgramSignature.SignatureCheck.IsSigned(SettingsLoaderTests.WriteFile("unsigned", ".exe")));
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.IO;
 using ASAP_Configurator.Classes;
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using Xunit;
 
 namespace ASAP_Configurator.Tests
@@ -24,19 +24,19 @@ namespace ASAP_Configurator.Tests
         [Fact]
         public void LoadsTheDataFileTheNameFieldNames()
         {
-            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
-            Assert.True(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
-            Assert.Equal(@"C:\Tools\report.exe", getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment);
-            Assert.True(getCOMRedirectionSectionGetMethodSignature.TimeZoneNotFoundExceptionIsReadOnlyAttribute);
-            Assert.Equal(new[] { "alice", "bob" }, getCOMRedirectionSectionGetMethodSignature.InitialCountSetContextNameObject);
-            Assert.Equal(new[] { "staff" }, getCOMRedirectionSectionGetMethodSignature.FromSerializedStringgetSetting);
+            SettingsFile.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            Assert.True(SettingsFile.LoadSettings());
+            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment);
+            Assert.True(SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute);
+            Assert.Equal(new[] { "alice", "bob" }, SettingsFile.InitialCountSetContextNameObject);
+            Assert.Equal(new[] { "staff" }, SettingsFile.FromSerializedStringgetSetting);
         }
 
         [Fact]
         public void DomainNamesReachTheConfiguration()
         {
-            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
-            Assert.True(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            SettingsFile.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            Assert.True(SettingsFile.LoadSettings());
             Assert.Equal(2, Asap.configuration.DomainNamesCount);
             Assert.Equal("tenant@example.onmicrosoft.com", Asap.configuration.DomainNames[1]);
         }
@@ -44,8 +44,8 @@ namespace ASAP_Configurator.Tests
         [Fact]
         public void MissingFileGivesFalse()
         {
-            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Assert.False(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            SettingsFile.GetHashFromBlobControlAppDomain = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Assert.False(SettingsFile.LoadSettings());
         }
 
         [Theory]
@@ -55,12 +55,12 @@ namespace ASAP_Configurator.Tests
   ""Access"": { ""Users"": null, ""Groups"": [ ""guests"" ] }, ""Domains"": { ""Names"": [] } }")]
         public void RefusedFileGivesFalseChangesNothingAndIsReleased(string text)
         {
-            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
-            Assert.True(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
+            SettingsFile.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            Assert.True(SettingsFile.LoadSettings());
             string path = WriteFile(text);
-            getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = path;
-            Assert.False(getCOMRedirectionSectionGetMethodSignature.LoadSettings());
-            Assert.Equal(@"C:\Tools\report.exe", getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment);
+            SettingsFile.GetHashFromBlobControlAppDomain = path;
+            Assert.False(SettingsFile.LoadSettings());
+            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment);
             using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
             {
             }
@@ -71,7 +71,7 @@ namespace ASAP_Configurator.Tests
         public void ConnectorFileIsLoaded()
         {
             ASAPConnector_ELB_Logic.Instance.LoadConnectorFile(WriteFile(DataFile, ".elnk"));
-            Assert.Equal(@"C:\Tools\report.exe", getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment);
+            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment);
         }
 
         [Fact]

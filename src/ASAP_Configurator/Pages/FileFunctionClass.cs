@@ -1,4 +1,4 @@
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using System.Windows;
 
 namespace ASAP_Configurator.Pages
@@ -13,11 +13,11 @@ namespace ASAP_Configurator.Pages
             /// </summary>
             public static void OpenExistingFile(string path)
             {
-                string dataFile = getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain;
-                getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = path;
-                if (!getCOMRedirectionSectionGetMethodSignature.LoadSettings())
+                string dataFile = SettingsFile.GetHashFromBlobControlAppDomain;
+                SettingsFile.GetHashFromBlobControlAppDomain = path;
+                if (!SettingsFile.LoadSettings())
                 {
-                    getCOMRedirectionSectionGetMethodSignature.GetHashFromBlobControlAppDomain = dataFile;
+                    SettingsFile.GetHashFromBlobControlAppDomain = dataFile;
                     MessageBox.Show("Unable to load file.");
                 }
             }

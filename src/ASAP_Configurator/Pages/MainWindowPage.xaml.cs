@@ -1,4 +1,4 @@
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using ASAP_Configurator.Windows;
 using System.Windows;
 
@@ -13,7 +13,7 @@ namespace ASAP_Configurator.Pages
         {
             InitializeComponent();
             Title = FunctionClassCode.applicationName;
-            txtProgramPath.Text = getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment;
+            txtProgramPath.Text = SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
             txtDescription.Text = FunctionClassCode.ProgramWideSettingClass.ExistingDescription;
         }
 

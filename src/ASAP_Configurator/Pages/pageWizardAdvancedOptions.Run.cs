@@ -1,5 +1,5 @@
 using ASAP_Configurator.Classes;
-using ASAP_Configurator.Pages.AddressKindStackDebugView;
+using ASAP_Configurator.Pages.Settings;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -337,13 +337,13 @@ namespace ASAP_Configurator.Pages
 
 		private static void SetProgramPathRelative(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			getCOMRedirectionSectionGetMethodSignature.GenericParameterAttributesISOEncoder = true;
+			SettingsFile.GenericParameterAttributesISOEncoder = true;
 			exit = 0;
 		}
 
 		private static void ClearProgramPathRelative(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			getCOMRedirectionSectionGetMethodSignature.GenericParameterAttributesISOEncoder = false;
+			SettingsFile.GenericParameterAttributesISOEncoder = false;
 			exit = 0;
 		}
 
@@ -372,7 +372,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void SetRestriction(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			getCOMRedirectionSectionGetMethodSignature.IsFromThisAppDomainFriendAccessAllowedAttribute = true;
+			SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute = true;
 			next = 60;
 		}
 

@@ -1,4 +1,4 @@
-using ASAP_Suite.ArgIteratorMethodImplAttribute;
+using ASAP_Suite.ProgramFiles;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -28,7 +28,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void valueGetComponentPayloadPath(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TrySetCanceledStringReader;
+			string value = Settings.SettingsFile.TrySetCanceledStringReader;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -73,7 +73,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AltDirectorySeparatorCharNullTypeInfo(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			int branch = (StartMenuAPPXFLAGSAPPXMODEL.StrongNameSignatureSizeThreadStart.TaskStartedEntryPoint(AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.DefaultAliasEndOfLine) ? 1 : 0) * 3 + 53;
+			int branch = (ProgramSignature.SignatureCheck.IsSigned(Settings.SettingsFile.DefaultAliasEndOfLine) ? 1 : 0) * 3 + 53;
 			next = branch;
 		}
 
@@ -83,7 +83,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void GetUrlsForObjectInternalDecoderBestFitFallback(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TimeZoneNotFoundExceptionIsReadOnlyAttribute = true;
+			Settings.SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute = true;
 			exit = 0;
 		}
 
@@ -104,10 +104,10 @@ namespace ASAP_Configurator.Pages
 		private static void ResourceManagerCreatingResourceSetCMSSECTIONIDFILEASSOCIATIONSECTION(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsChecked = true;
-			page.txtChoosenApplication.Text = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.DefaultAliasEndOfLine;
-			page.lblAppSize.Content = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.InternalLowGetRuntimeResourceString;
-			page.lblAppVersion.Content = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne;
-			page.lblAppCompany.Content = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.EmailEffectiveKeySize;
+			page.txtChoosenApplication.Text = Settings.SettingsFile.DefaultAliasEndOfLine;
+			page.lblAppSize.Content = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
+			page.lblAppVersion.Content = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			page.lblAppCompany.Content = Settings.SettingsFile.EmailEffectiveKeySize;
 			exit = 0;
 		}
 
@@ -117,7 +117,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void removeEventSourceCreatedgetForegroundColor(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.CobolgetCreationTimeUtc = true;
+			Settings.SettingsFile.CobolgetCreationTimeUtc = true;
 			exit = 0;
 		}
 
@@ -127,8 +127,8 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void CreateLinkedTokenSourcebody(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			GetXmlNamespaceForMethodResponseIBindableIterable.ContextAttributegetClipboard.getKeysOrderedInEachPartitionFormatGenericParam(text);
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			ProgramFileDetails.Reader.ReadIntoSettings(text);
+			string value = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -144,13 +144,13 @@ namespace ASAP_Configurator.Pages
 		{
 			page.chkConvertProgramPathRelativeECFFile.IsChecked = false;
 			// 1 * 1 + 22 = 23 when the flag is set, 0 + 22 = 22 otherwise.
-			int branch = (AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.GenericParameterAttributesISOEncoder ? 1 : 0) * 1 + 22;
+			int branch = (Settings.SettingsFile.GenericParameterAttributesISOEncoder ? 1 : 0) * 1 + 22;
 			next = branch;
 		}
 
 		private static void GetConnectAccessRulessetChannelUris(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.CobolgetCreationTimeUtc = false;
+			Settings.SettingsFile.CobolgetCreationTimeUtc = false;
 			exit = 0;
 		}
 
@@ -162,7 +162,7 @@ namespace ASAP_Configurator.Pages
 		{
 			page.chkSecurity.IsEnabled = true;
 			page.chkConvertProgramPathRelativeECFFile.IsEnabled = true;
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
 			int target = branch * 13 + 4;
 			next = target;
 		}
@@ -185,7 +185,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void EnumPrivateFilesRawEvidenceEnumerator(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.CobolgetCreationTimeUtc = true;
+			Settings.SettingsFile.CobolgetCreationTimeUtc = true;
 			exit = 0;
 		}
 
@@ -195,7 +195,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void UnpinnedgetCondition(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.InternalLowGetRuntimeResourceString;
+			string value = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -219,7 +219,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void RegistryAuditRuleProgressNotification(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.getSettingsIsGenericTypeDefinition = true;
+			Settings.SettingsFile.getSettingsIsGenericTypeDefinition = true;
 			exit = 0;
 		}
 
@@ -242,9 +242,9 @@ namespace ASAP_Configurator.Pages
 		private static void getIndexObjectWithMap(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsChecked = true;
-			page.lblAppSize.Content = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.InternalLowGetRuntimeResourceString;
-			page.lblAppVersion.Content = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne;
-			page.lblAppCompany.Content = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.EmailEffectiveKeySize;
+			page.lblAppSize.Content = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
+			page.lblAppVersion.Content = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			page.lblAppCompany.Content = Settings.SettingsFile.EmailEffectiveKeySize;
 			next = 18;
 		}
 
@@ -254,7 +254,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AsBstrReadOnlyList(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.CobolgetCreationTimeUtc = false;
+			Settings.SettingsFile.CobolgetCreationTimeUtc = false;
 			page.chkApplicationMustBeSigned.IsChecked = false;
 			exit = 0;
 		}
@@ -277,7 +277,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void StaticIndexRangePartitionerForArrayINVOKEPROPERTYGET(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.GenericParameterAttributesISOEncoder ? 1 : 0) * 1 + 22;
+			int branch = (Settings.SettingsFile.GenericParameterAttributesISOEncoder ? 1 : 0) * 1 + 22;
 			next = branch;
 		}
 
@@ -287,7 +287,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void SZGenericArrayEnumeratorExpiration(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			bool? dialogResult = new ContravariantGetAmbiguousTimeOffsets().ShowDialog();
+			bool? dialogResult = new UserListDialog().ShowDialog();
 			flag = dialogResult;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
 			int target = branch * 2 + 68;
@@ -304,7 +304,7 @@ namespace ASAP_Configurator.Pages
 			char[] blank = new char[0];
 			buffer = blank;
 			text = new string(blank);
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			buffer = empty;
@@ -317,7 +317,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void WorldSidTaskContinuationOptions(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 1 + 77;
 			next = target;
 		}
@@ -327,7 +327,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void SignatureAlgorithmSetField(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 3 + 75;
 			next = target;
 		}
@@ -337,7 +337,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void InternalStoreIsSubsetOfPathDiscovery(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.DefaultAliasEndOfLine;
+			string value = Settings.SettingsFile.DefaultAliasEndOfLine;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			buffer = empty;
@@ -350,7 +350,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void RequestingAssemblyEndOfLine(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 3 + 69;
 			next = target;
 		}
@@ -391,7 +391,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void EncryptValueCountedMbcsXml(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.LdvirtftnSerialNumber ? 1 : 0) * 1 + 14;
+			int branch = (Settings.SettingsFile.LdvirtftnSerialNumber ? 1 : 0) * 1 + 14;
 			next = branch;
 		}
 
@@ -413,7 +413,7 @@ namespace ASAP_Configurator.Pages
 		{
 			bool? isChecked = page.chkNotElevated.IsChecked;
 			flag = isChecked;
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.getSettingsIsGenericTypeDefinition = flag.GetValueOrDefault();
+			Settings.SettingsFile.getSettingsIsGenericTypeDefinition = flag.GetValueOrDefault();
 			exit = 0;
 		}
 
@@ -427,7 +427,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void DumpStackgetSetting(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
 			text = value;
 			next = 7;
 		}
@@ -442,7 +442,7 @@ namespace ASAP_Configurator.Pages
 			char[] blank = new char[0];
 			buffer = blank;
 			text = new string(blank);
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			buffer = empty;
@@ -464,7 +464,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void NotCurrentlyProcessingCreateActContextParametersSource(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TrySetCanceledStringReader;
+			string value = Settings.SettingsFile.TrySetCanceledStringReader;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -474,7 +474,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void getViewAccessControlIsinst(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
 			int target = branch * 13 + 4;
 			next = target;
 		}
@@ -484,7 +484,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void IsByRefLikeAttributeAction(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.getSettingsIsGenericTypeDefinition = false;
+			Settings.SettingsFile.getSettingsIsGenericTypeDefinition = false;
 			exit = 0;
 		}
 
@@ -493,7 +493,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void FBindablegetRequiredContract(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
 			text = value;
 			next = 32;
 		}
@@ -503,7 +503,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AppDomainManagerInitializationOptionsSTOREASSEMBLYFILESTATUSFLAGPRESENT(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string value = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -529,7 +529,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void getIsNumericScalargetIsOptional(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			bool? dialogResult = new BgtSMapViewToReadOnlyCollectionAdapter.IsEnumDefinedGetSingleArray().ShowDialog();
+			bool? dialogResult = new GroupListDialog().ShowDialog();
 			flag = dialogResult;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
 			int target = branch * 2 + 74;
@@ -538,7 +538,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void getIsAppEarlierThanSilverlightTop(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TimeZoneNotFoundExceptionIsReadOnlyAttribute = false;
+			Settings.SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute = false;
 			exit = 0;
 		}
 
@@ -547,7 +547,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void SetDataCreateEncryptor(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
 			int target = branch * 1 + 26;
 			next = target;
 		}
@@ -558,9 +558,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AutoLayoutStatic(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.DefaultAliasEndOfLine;
-			GetXmlNamespaceForMethodResponseIBindableIterable.ContextAttributegetClipboard.getKeysOrderedInEachPartitionFormatGenericParam(text = value);
-			string version = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string value = Settings.SettingsFile.DefaultAliasEndOfLine;
+			ProgramFileDetails.Reader.ReadIntoSettings(text = value);
+			string version = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
 			char[] empty = new char[0];
 			int branch = (version != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -571,7 +571,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void getPropertyTokengetRequestedPermissions(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TimeZoneNotFoundExceptionIsReadOnlyAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute) ? 1 : 0;
 			int target = branch * 1 + 19;
 			next = target;
 		}
@@ -581,7 +581,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void CurrentlyExecutingTaskCountPropertyInArray(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string value = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -597,7 +597,7 @@ namespace ASAP_Configurator.Pages
 		private static void LPArrayAllowPartiallyTrustedCallersAttribute(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkRestrictAccess.IsChecked = false;
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
 			int target = branch * 1 + 26;
 			next = target;
 		}
@@ -607,14 +607,14 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void IDRolesetWrite(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
 			int target = branch * 1 + 60;
 			next = target;
 		}
 
 		private static void KeyDataParallelFor(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.EmailEffectiveKeySize;
+			string value = Settings.SettingsFile.EmailEffectiveKeySize;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -628,8 +628,8 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void InstantiationArgsOpenBaseKey(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			GetXmlNamespaceForMethodResponseIBindableIterable.ContextAttributegetClipboard.getKeysOrderedInEachPartitionFormatGenericParam(text);
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.InternalLowGetRuntimeResourceString;
+			ProgramFileDetails.Reader.ReadIntoSettings(text);
+			string value = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -640,7 +640,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void FastCallGetKeyAlgorithmParameters(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 1 + 71;
 			next = target;
 		}
@@ -650,7 +650,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void EmailhashCode(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (!AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.DiscretionaryAclDefaultedRuntimeTypeCache) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.DiscretionaryAclDefaultedRuntimeTypeCache) ? 1 : 0;
 			int target = branch * 1 + 23;
 			next = target;
 		}
@@ -666,8 +666,8 @@ namespace ASAP_Configurator.Pages
 			((char[])chars)[1] = (char)(94 ^ 115);
 			((char[])chars)[2] = (char)(246 ^ 219);
 			((char[])chars)[3] = (char)(29 ^ 48);
-			AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.ResourceManagerNeutralResourceAttributeMissingWaitOne = new string((char[])chars);
-			string value = AddressKindStackDebugView.getCOMRedirectionSectionGetMethodSignature.EmailEffectiveKeySize;
+			Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne = new string((char[])chars);
+			string value = Settings.SettingsFile.EmailEffectiveKeySize;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			buffer = empty;

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
-namespace ASAP_Configurator.Pages.AddressKindStackDebugView
+namespace ASAP_Configurator.Pages.Settings
 {
     /// <summary>
     /// Loaded settings live in public static fields, so every caller shares one copy. The load is
@@ -12,7 +12,7 @@ namespace ASAP_Configurator.Pages.AddressKindStackDebugView
     /// place of another. Each step either picks the next step by writing nextState, or sets
     /// exitMode to end the run.
     /// </summary>
-    internal partial class getCOMRedirectionSectionGetMethodSignature
+    internal partial class SettingsFile
     {
         public static string getRngBinaryArrayTypeEnum = null!;
         public static string PercentDecimalSeparatorInternalStore = null!;

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 
-namespace ASAP_Configurator.Pages.BgtSMapViewToReadOnlyCollectionAdapter
+namespace ASAP_Configurator.Pages.CommandLine
 {
     /// <summary>
     /// One named parameter that ASAP_Suite._class_NamedCommandlineArguments defines, looks for on
     /// the command line and reports.
     /// </summary>
-    internal class getNextIObservable
+    internal class CommandlineParameter
     {
         /// <summary>The parameter's name, as it stands on the command line.</summary>
         public string AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE;

@@ -2,15 +2,15 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 
-namespace ASAP_Suite.ILGeneratorIReference
+namespace ASAP_Suite.Cryptography
 {
-    internal static partial class CompletedTaskInAttribute
+    internal static partial class AesCipher
     {
         /// <summary>
         /// Runs once, before any member of this class is first used, so whatever it sets up is in
         /// place before either routine starts.
         /// </summary>
-        static CompletedTaskInAttribute()
+        static AesCipher()
         {
             GetInteropTypeFromXmlElementPeek();
         }

@@ -2,17 +2,17 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
-namespace ASAP_Suite.ArgIteratorMethodImplAttribute
+namespace ASAP_Suite.ProgramFiles
 {
-    internal static class StartMenuAPPXFLAGSAPPXMODEL
+    internal static class ProgramSignature
     {
-        internal static class StrongNameSignatureSizeThreadStart
+        internal static class SignatureCheck
         {
             /// <summary>
             /// Whether the program file carries a signature whose signer's certificate chain is
             /// valid; false for a missing or unsigned file.
             /// </summary>
-            public static bool TaskStartedEntryPoint(string path)
+            public static bool IsSigned(string path)
             {
                 if (!File.Exists(path))
                 {

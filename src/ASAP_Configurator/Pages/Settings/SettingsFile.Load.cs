@@ -9,15 +9,15 @@ using unsafe LoadStep = delegate*<ref int, ref int, ref int, System.Exception, r
     ref byte[], ref byte[], ref System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, object>>,
     ref object, ref System.Globalization.CultureInfo, ref System.DateTime, ref Newtonsoft.Json.Linq.JArray, ref int, ref bool, bool>;
 
-namespace ASAP_Configurator.Pages.AddressKindStackDebugView
+namespace ASAP_Configurator.Pages.Settings
 {
-    internal partial class getCOMRedirectionSectionGetMethodSignature
+    internal partial class SettingsFile
     {
         /// <summary>
         /// Names the settings data file that ships beside the executable and fills the step table
         /// of the load routine (states 9 to 23).
         /// </summary>
-        static unsafe getCOMRedirectionSectionGetMethodSignature()
+        static unsafe SettingsFile()
         {
             GetHashFromBlobControlAppDomain = "ASAP_Configurator.settings.json";
             stepTable = new nint[24];

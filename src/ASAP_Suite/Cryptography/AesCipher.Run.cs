@@ -9,9 +9,9 @@ using unsafe DecryptStep = delegate*<ref int, ref int, ref int, System.Exception
     ref System.Security.Cryptography.Aes, ref System.Security.Cryptography.ICryptoTransform, ref System.IO.MemoryStream,
     ref System.Security.Cryptography.CryptoStream, ref System.IO.StreamReader, string, byte[], byte[], string>;
 
-namespace ASAP_Suite.ILGeneratorIReference
+namespace ASAP_Suite.Cryptography
 {
-    internal static partial class CompletedTaskInAttribute
+    internal static partial class AesCipher
     {
         /// <summary>
         /// Encrypts <paramref name="plainText"/> with AES (CBC, PKCS7) and gives the cipher bytes

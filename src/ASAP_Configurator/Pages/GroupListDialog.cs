@@ -1,0 +1,16 @@
+using ASAP_Configurator.Pages.Settings;
+
+namespace ASAP_Configurator.Pages
+{
+    /// <summary>
+    /// Edits the groups that access is restricted to.
+    /// </summary>
+    public class GroupListDialog : AccountListDialog
+    {
+        public GroupListDialog()
+            : base("Groups", SettingsFile.FromSerializedStringgetSetting,
+                names => SettingsFile.FromSerializedStringgetSetting = names)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using ASAP_Configurator.Pages.Settings;
+
+namespace ASAP_Configurator.Pages
+{
+    /// <summary>
+    /// Edits the users that access is restricted to.
+    /// </summary>
+    public class UserListDialog : AccountListDialog
+    {
+        public UserListDialog()
+            : base("Users", SettingsFile.InitialCountSetContextNameObject,
+                names => SettingsFile.InitialCountSetContextNameObject = names)
+        {
+        }
+    }
+}
