@@ -47,7 +47,7 @@ namespace
 					// Names are compared case-insensitively after trimming, so "-File " matches
 					// "-file".
 					if (PD.
-							AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE.ToUpper().Trim() ==
+							Name.ToUpper().Trim() ==
 							ParamName.ToUpper().Trim())
 						ReturnValue = true;
 				}
@@ -72,7 +72,7 @@ namespace
 			{
 				for (int i = 0;i <= (NamedParameters.Count - 1);i = i + 1)
 				{
-					if (NamedParameters[i].AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE.ToUpper().Trim() ==
+					if (NamedParameters[i].Name.ToUpper().Trim() ==
 					    ParamName.ToUpper().Trim())
 					{
 						// If the same name was added more than once, the last matching definition
@@ -80,7 +80,7 @@ namespace
 						IndexIfFound = i;
 						// The parameter is marked as found as soon as its name is looked up. A
 						// parameter expecting 0 values therefore counts as present.
-						NamedParameters[i].ErrorWrapperIgnoreNonSpace = true;
+						NamedParameters[i].IsFound = true;
 						ReturnValue =
 							NamedParameters[i];
 					}
@@ -107,22 +107,22 @@ namespace
 						new
 							ASAP_Configurator.Pages.CommandLine.CommandlineParameter();
 			NE.
-					AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE =
+					Name =
 				ParamName;
 			NE.
-				setExecutionGetUnicodeCategory =
+				ValueCount =
 					ParamCount;
 			NE.
-				getHasFlushedFinalBlocksetExitCode =
+				IsMandatory =
 					ParamIsMandatory;
 			NE.
-				SerializableValueClassesAccessible =
+				Description =
 					ParamDescription;
 			NE.
-				ErrorWrapperIgnoreNonSpace =
+				IsFound =
 					false;
 			NE.
-				ComposedOfNoPublicMembersAddFullTrustAssembly =
+				Values =
 					new
 						List<string>();
 			// No check for an existing name is made, so duplicates can be added.
@@ -138,7 +138,7 @@ namespace
 			{
 				for (int i = NamedParameters.Count - 1;i >= 0;i = i - 1)
 				{
-					if (NamedParameters[i].AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE.ToUpper().Trim() ==
+					if (NamedParameters[i].Name.ToUpper().Trim() ==
 					    ParamName.ToUpper().Trim())
 						NamedParameters.RemoveAt(i);
 				}
@@ -162,12 +162,12 @@ namespace
 				{
 					// Each definition becomes one line of semicolon-separated fields: name, count,
 					// mandatory, description, found flag, then each collected value.
-					ReturnValue = ReturnValue + PD.AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE + ";";
-					ReturnValue = ReturnValue + PD.setExecutionGetUnicodeCategory.ToString() + ";";
-					ReturnValue = ReturnValue + PD.getHasFlushedFinalBlocksetExitCode.ToString() + ";";
-					ReturnValue = ReturnValue + PD.SerializableValueClassesAccessible + ";";
-					ReturnValue = ReturnValue + PD.ErrorWrapperIgnoreNonSpace.ToString() + ";";
-					foreach (string PV in PD.ComposedOfNoPublicMembersAddFullTrustAssembly)
+					ReturnValue = ReturnValue + PD.Name + ";";
+					ReturnValue = ReturnValue + PD.ValueCount.ToString() + ";";
+					ReturnValue = ReturnValue + PD.IsMandatory.ToString() + ";";
+					ReturnValue = ReturnValue + PD.Description + ";";
+					ReturnValue = ReturnValue + PD.IsFound.ToString() + ";";
+					foreach (string PV in PD.Values)
 						ReturnValue = ReturnValue + PV + ";";
 					ReturnValue = ReturnValue + "\r\n";
 				}
@@ -198,23 +198,23 @@ namespace
 					C = C + 1;
 					string
 							S = "";
-					if (PD.getHasFlushedFinalBlocksetExitCode)
+					if (PD.IsMandatory)
 						S = " (mandatory) ";
 					else
 						S = " (optional)";
-					ReturnValue = ReturnValue + "   " + PD.AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE + S +
-					              "expects " + PD.setExecutionGetUnicodeCategory.ToString() + " arguments\r\n";
-					ReturnValue = ReturnValue + "    Description: " + PD.SerializableValueClassesAccessible + "\r\n";
+					ReturnValue = ReturnValue + "   " + PD.Name + S +
+					              "expects " + PD.ValueCount.ToString() + " arguments\r\n";
+					ReturnValue = ReturnValue + "    Description: " + PD.Description + "\r\n";
 					// Found details are listed only for parameters marked during analysis.
-					if (PD.ErrorWrapperIgnoreNonSpace)
+					if (PD.IsFound)
 					{
 						ReturnValue = ReturnValue + "    --------------------------------------\r\n";
-						ReturnValue = ReturnValue + "    => PARAMETER '" + PD.AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE +
+						ReturnValue = ReturnValue + "    => PARAMETER '" + PD.Name +
 						              "' WAS FOUND ON COMMAND LINE\r\n";
-						if (PD.ComposedOfNoPublicMembersAddFullTrustAssembly.Count > 0)
+						if (PD.Values.Count > 0)
 						{
 							ReturnValue = ReturnValue + "    Arguments: ";
-							foreach (string PV in PD.ComposedOfNoPublicMembersAddFullTrustAssembly)
+							foreach (string PV in PD.Values)
 								ReturnValue = ReturnValue + PV + ";";
 							ReturnValue = ReturnValue + "\r\n";
 						}
@@ -251,8 +251,8 @@ namespace
 			// Each analysis starts from no found marks and no collected values.
 			foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 			{
-				PD.ErrorWrapperIgnoreNonSpace = false;
-				PD.ComposedOfNoPublicMembersAddFullTrustAssembly.Clear();
+				PD.IsFound = false;
+				PD.Values.Clear();
 			}
 
 			//empty commandline?
@@ -264,7 +264,7 @@ namespace
 						NoMandParam = true;
 				foreach (ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
-					if (PD.getHasFlushedFinalBlocksetExitCode)
+					if (PD.IsMandatory)
 						NoMandParam = false;
 				}
 				if (NoMandParam)
@@ -306,20 +306,20 @@ namespace
 						get_SupportedParameterDefinition(CmdArgs[A],
 						                                 ref
 						                                 	PIndex);
-					if (TNE.setExecutionGetUnicodeCategory > 0)
+					if (TNE.ValueCount > 0)
 					{
 						int
 								CurryOn = 1;
 						// Collects up to the declared number of values and fewer if the command
 						// line ends first. A name followed by another name takes that name as its
 						// value.
-						while ((CurryOn <= TNE.setExecutionGetUnicodeCategory) && (A + CurryOn <= CmdArgs.Count() - 1))
+						while ((CurryOn <= TNE.ValueCount) && (A + CurryOn <= CmdArgs.Count() - 1))
 						{
 							if (ParsingOK)
 							{
-								NamedParameters[PIndex].ComposedOfNoPublicMembersAddFullTrustAssembly.
+								NamedParameters[PIndex].Values.
 									Add(CmdArgs[A + CurryOn]);
-								NamedParameters[PIndex].ErrorWrapperIgnoreNonSpace = true;
+								NamedParameters[PIndex].IsFound = true;
 								CurryOn = CurryOn + 1;
 							}
 							else
@@ -327,9 +327,9 @@ namespace
 						}
 						// Fewer values than declared, because the command line ended first, is a
 						// parsing error.
-						if (CurryOn <= TNE.setExecutionGetUnicodeCategory)
+						if (CurryOn <= TNE.ValueCount)
 							ParsingOK = false;
-						A = A + TNE.setExecutionGetUnicodeCategory + 1;
+						A = A + TNE.ValueCount + 1;
 					}
 					else
 						A = A + 1;
@@ -354,7 +354,7 @@ namespace
 				foreach (
 					ASAP_Configurator.Pages.CommandLine.CommandlineParameter PD in NamedParameters)
 				{
-					if (PD.getHasFlushedFinalBlocksetExitCode && !PD.ErrorWrapperIgnoreNonSpace)
+					if (PD.IsMandatory && !PD.IsFound)
 						HaveMandatories = false;
 				}
 				if (HaveMandatories)

@@ -21,8 +21,8 @@ namespace ASAP_Configurator.Tests
             var parser = FileAndVerbose();
             string results = "";
             Assert.True(parser.Analyze_CommandLineArgs(new[] { "program.exe", "-file", "a.txt", "b.txt", "-verbose" }, ref results));
-            Assert.Equal(new[] { "a.txt", "b.txt" }, parser.NamedParameters[0].ComposedOfNoPublicMembersAddFullTrustAssembly);
-            Assert.True(parser.NamedParameters[1].ErrorWrapperIgnoreNonSpace);
+            Assert.Equal(new[] { "a.txt", "b.txt" }, parser.NamedParameters[0].Values);
+            Assert.True(parser.NamedParameters[1].IsFound);
             Assert.Contains("-file;2;True;input files;True;a.txt;b.txt;", parser.Dump_SupportedParameters());
         }
 
@@ -73,7 +73,7 @@ namespace ASAP_Configurator.Tests
             parser.Add_SupportedParameter("-A", 0, false, "second");
             parser.Add_SupportedParameter("-b", 0, false, "third");
             parser.Remove_SupportedParameter("-a");
-            Assert.Equal("-b", Assert.Single(parser.NamedParameters).AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE);
+            Assert.Equal("-b", Assert.Single(parser.NamedParameters).Name);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace ASAP_Configurator.Pages
 		/// restriction 58 to 62, Back 63 and Next 66 (with 64 and 65), users 67 to 72, groups 73 to
 		/// 78.
 		/// </summary>
-		private static unsafe void SafeLsaMemoryHandleCModOpt()
+		private static unsafe void FillStepTable()
 		{
 			nint[] table = new nint[79];
 			table[0] = (nint)(StartStep)(&IsInAceEnumerator);
@@ -112,7 +112,7 @@ namespace ASAP_Configurator.Pages
 			table[76] = (nint)(DialogStep)(&WorldSidTaskContinuationOptions);
 			table[77] = (nint)(DialogStep)(&UIntPtrgetCounterSetSection);
 			table[78] = (nint)(DialogStep)(&InternalObjectPositionEIsInvalidNumber);
-			getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate = table;
+			stepTable = table;
 		}
 
 		private void chkSecurity_CheckedChanged(object sender, RoutedEventArgs e) => RunSecuritySteps(28);
@@ -152,7 +152,7 @@ namespace ASAP_Configurator.Pages
 				exit = -1;
 				try
 				{
-					((StartStep)getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate[state])(ref next, ref exit, ref resume, error, ref buffer, ref text, ref caught, this);
+					((StartStep)stepTable[state])(ref next, ref exit, ref resume, error, ref buffer, ref text, ref caught, this);
 				}
 				catch (Exception thrown)
 				{
@@ -186,7 +186,7 @@ namespace ASAP_Configurator.Pages
 				exit = -1;
 				try
 				{
-					((PageChangeStep)getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate[state])(ref next, ref exit, ref resume, error, ref buffer, this);
+					((PageChangeStep)stepTable[state])(ref next, ref exit, ref resume, error, ref buffer, this);
 				}
 				catch (Exception thrown)
 				{
@@ -216,7 +216,7 @@ namespace ASAP_Configurator.Pages
 			do
 			{
 				exit = -1;
-				((SecurityStep)getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate[next])(ref next, ref exit, ref resume, ref flag, ref buffer, ref text, this);
+				((SecurityStep)stepTable[next])(ref next, ref exit, ref resume, ref flag, ref buffer, ref text, this);
 			}
 			while (exit != 0);
 		}
@@ -229,7 +229,7 @@ namespace ASAP_Configurator.Pages
 			do
 			{
 				exit = -1;
-				((BufferStep)getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate[next])(ref next, ref exit, ref resume, ref flag, ref buffer, this);
+				((BufferStep)stepTable[next])(ref next, ref exit, ref resume, ref flag, ref buffer, this);
 			}
 			while (exit != 0);
 		}
@@ -241,7 +241,7 @@ namespace ASAP_Configurator.Pages
 			do
 			{
 				exit = -1;
-				((FlagStep)getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate[next])(ref next, ref exit, ref resume, ref flag, this);
+				((FlagStep)stepTable[next])(ref next, ref exit, ref resume, ref flag, this);
 			}
 			while (exit != 0);
 		}
@@ -254,7 +254,7 @@ namespace ASAP_Configurator.Pages
 			do
 			{
 				exit = -1;
-				((DialogStep)getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate[next])(ref next, ref exit, ref resume, ref flag, ref buffer);
+				((DialogStep)stepTable[next])(ref next, ref exit, ref resume, ref flag, ref buffer);
 			}
 			while (exit != 0);
 		}

@@ -13,13 +13,13 @@ namespace ASAP_Configurator.Pages
 		/// Static table shared by every instance of the page; it is filled once in the static
 		/// constructor before any step method runs.
 		/// </summary>
-		private static nint[] getIsCompatibilityBehaviorDefinedGetFunctionPointerForDelegate;
+		private static nint[] stepTable;
 
 		/// <summary>
 		/// Runs once per process, before the first page instance or step method is used, so the
 		/// steps can rely on the setup done here.
 		/// </summary>
-		static pageWizardAdvancedOptions() => SafeLsaMemoryHandleCModOpt();
+		static pageWizardAdvancedOptions() => FillStepTable();
 
 		/// <summary>
 		/// Step that moves on to state 40 when this value is not empty and to state 39 when it is.

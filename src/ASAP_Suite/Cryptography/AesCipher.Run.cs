@@ -38,7 +38,7 @@ namespace ASAP_Suite.Cryptography
                 string result;
                 try
                 {
-                    result = ((EncryptStep)FunctorComparergetCanTransformMultipleBlocks[state])(ref a, ref b, ref c, d, ref e, ref f, ref g, ref h, ref i, ref j, ref k, plainText, Key, IV);
+                    result = ((EncryptStep)stepTable[state])(ref a, ref b, ref c, d, ref e, ref f, ref g, ref h, ref i, ref j, ref k, plainText, Key, IV);
                 }
                 catch (Exception error)
                 {
@@ -85,7 +85,7 @@ namespace ASAP_Suite.Cryptography
                 string result;
                 try
                 {
-                    result = ((DecryptStep)FunctorComparergetCanTransformMultipleBlocks[state])(ref a, ref b, ref c, d, ref e, ref f, ref g, ref h, ref i, ref j, ref k, ref l, cipherText, Key, IV);
+                    result = ((DecryptStep)stepTable[state])(ref a, ref b, ref c, d, ref e, ref f, ref g, ref h, ref i, ref j, ref k, ref l, cipherText, Key, IV);
                 }
                 catch (Exception error)
                 {
@@ -110,9 +110,9 @@ namespace ASAP_Suite.Cryptography
         /// <summary>
         /// Fills the step table: Encrypt takes states 0 to 27, Decrypt 28 to 57.
         /// </summary>
-        static unsafe void GetInteropTypeFromXmlElementPeek()
+        static unsafe void FillStepTable()
         {
-            FunctorComparergetCanTransformMultipleBlocks = new nint[]
+            stepTable = new nint[]
             {
                 (nint)(EncryptStep)(&MutexgetBlockSize),
                 (nint)(EncryptStep)(&SubcategoryMembershipUI),

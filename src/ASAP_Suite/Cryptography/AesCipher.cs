@@ -12,14 +12,14 @@ namespace ASAP_Suite.Cryptography
         /// </summary>
         static AesCipher()
         {
-            GetInteropTypeFromXmlElementPeek();
+            FillStepTable();
         }
 
         /// <summary>
         /// Table of native-sized entries shared by the whole class; nothing in this file writes or
         /// reads it.
         /// </summary>
-        static nint[] FunctorComparergetCanTransformMultipleBlocks;
+        static nint[] stepTable;
 
         /// <summary>
         /// Encryption-side steps share one signature: a holds the next step, b and c hold step

@@ -9,16 +9,16 @@ namespace ASAP_Configurator.Pages.CommandLine
     internal class CommandlineParameter
     {
         /// <summary>The parameter's name, as it stands on the command line.</summary>
-        public string AssemblyEvidenceFactoryCMSASSEMBLYREFERENCEFLAGVISIBLE;
+        public string Name;
         /// <summary>How many values follow the name.</summary>
-        public int setExecutionGetUnicodeCategory;
+        public int ValueCount;
         /// <summary>Whether the parameter is mandatory.</summary>
-        public bool getHasFlushedFinalBlocksetExitCode;
+        public bool IsMandatory;
         /// <summary>The parameter's description.</summary>
-        public string SerializableValueClassesAccessible;
+        public string Description;
         /// <summary>Whether the parameter was found on the command line.</summary>
-        public bool ErrorWrapperIgnoreNonSpace;
+        public bool IsFound;
         /// <summary>The values collected after the name.</summary>
-        public List<string> ComposedOfNoPublicMembersAddFullTrustAssembly;
+        public List<string> Values;
     }
 }

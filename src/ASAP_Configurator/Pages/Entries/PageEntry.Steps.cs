@@ -5,7 +5,7 @@ internal partial class PageEntry
 	/// <summary>
 	/// PageEntry holds no steps, so its step table is empty.
 	/// </summary>
-	private static void getSyncRootThrowExceptionForHR()
+	private static void FillStepTable()
 	{
 		offsets = new nint[0];
 	}

@@ -21,6 +21,6 @@ internal partial class PageEntry
 
 	static PageEntry()
 	{
-		getSyncRootThrowExceptionForHR();
+		FillStepTable();
 	}
 }

@@ -98,7 +98,7 @@ internal partial class StringCipher
 		}
 	}
 
-	private static unsafe string getEncodedEnumTypeAddFullTrustAssembly(string plainText, string passPhrase, string saltValue, string hashAlgorithm, int passwordIterations, string initVector, int keySize)
+	private static unsafe string EncryptWithPassPhrase(string plainText, string passPhrase, string saltValue, string hashAlgorithm, int passwordIterations, string initVector, int keySize)
 	{
 		int state = 20, next, exit = 0;
 		object temp = null;
@@ -117,7 +117,7 @@ internal partial class StringCipher
 		}
 	}
 
-	private static unsafe string ManageVolumegetTypeInformation(string cipherText, string passPhrase, string saltValue, string hashAlgorithm, int passwordIterations, string initVector, int keySize)
+	private static unsafe string DecryptWithPassPhrase(string cipherText, string passPhrase, string saltValue, string hashAlgorithm, int passwordIterations, string initVector, int keySize)
 	{
 		// The decrypt step and CopyResultToOutput (16, 17) are inside a block whose handler is
 		// ClearOutput (18).
@@ -158,7 +158,7 @@ internal partial class StringCipher
 	/// <summary>
 	/// The clean-up both outer routines run after every call: wipes the pass phrase, salt and IV.
 	/// </summary>
-	private static void CharSizeRoleClaimType()
+	private static void ClearSecrets()
 	{
 		passPhrase = null;
 		saltValue = null;

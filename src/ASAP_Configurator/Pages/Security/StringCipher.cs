@@ -32,7 +32,7 @@ internal partial class StringCipher
 
 	private static string EncodeInput(ref int state, ref int next, ref int exit, Exception exception, ref string result, ref object temp, string input)
 	{
-		string encoded = getEncodedEnumTypeAddFullTrustAssembly(input, passPhrase, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
+		string encoded = EncryptWithPassPhrase(input, passPhrase, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
 		result = encoded;
 		next = 8;
 		exit = 3;
@@ -65,7 +65,7 @@ internal partial class StringCipher
 
 	private static string DecodeInput(ref int state, ref int next, ref int exit, Exception exception, ref string result, ref object temp, string input)
 	{
-		string decoded = ManageVolumegetTypeInformation(input, passPhrase, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
+		string decoded = DecryptWithPassPhrase(input, passPhrase, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
 		result = decoded;
 		next = 9;
 		exit = 7;
@@ -114,14 +114,14 @@ internal partial class StringCipher
 
 	private static string RunCleanup(ref int state, ref int next, ref int exit, Exception exception, ref string result, ref object temp, string input)
 	{
-		CharSizeRoleClaimType();
+		ClearSecrets();
 		state = 5;
 		return default;
 	}
 
 	private static string RunCleanupAndStop(ref int state, ref int next, ref int exit, Exception exception, ref string result, ref object temp, string input)
 	{
-		CharSizeRoleClaimType();
+		ClearSecrets();
 		state = 1;
 		return default;
 	}
