@@ -22,40 +22,40 @@ namespace ASAP_Suite.Cryptography
             // The writer (13), the CryptoStream (12..17), the MemoryStream (11..20) and the Aes
             // (10..23) each have a clean-up block.
             var blocks = new ProtectedBlocks((13, 13, 14, false), (12, 17, 18, false), (11, 20, 21, false), (10, 23, 24, false));
-            int a = 0, b, c = 0;
-            Exception d = null;
-            object e = null;
-            Aes f = null;
-            ICryptoTransform g = null;
-            MemoryStream h = null;
-            CryptoStream i = null;
-            StreamWriter j = null;
-            byte[] k = null;
+            int next = 0, exit, resume = 0;
+            Exception exception = null;
+            object temp = null;
+            Aes aes = null;
+            ICryptoTransform encryptor = null;
+            MemoryStream outputStream = null;
+            CryptoStream cryptoStream = null;
+            StreamWriter writer = null;
+            byte[] cipherBytes = null;
             while (true)
             {
-                int state = a;
-                b = -1;
+                int state = next;
+                exit = -1;
                 string result;
                 try
                 {
-                    result = ((EncryptStep)stepTable[state])(ref a, ref b, ref c, d, ref e, ref f, ref g, ref h, ref i, ref j, ref k, plainText, Key, IV);
+                    result = ((EncryptStep)stepTable[state])(ref next, ref exit, ref resume, exception, ref temp, ref aes, ref encryptor, ref outputStream, ref cryptoStream, ref writer, ref cipherBytes, plainText, Key, IV);
                 }
                 catch (Exception error)
                 {
-                    a = blocks.Throw(state, error, ref d);
+                    next = blocks.Throw(state, error, ref exception);
                     continue;
                 }
-                if (b == 29)
+                if (exit == 29)
                 {
                     return result;
                 }
-                if (b == 32)
+                if (exit == 32)
                 {
-                    a = blocks.Leave(state, c);
+                    next = blocks.Leave(state, resume);
                 }
-                else if (b == 31)
+                else if (exit == 31)
                 {
-                    a = blocks.EndCleanup();
+                    next = blocks.EndCleanup();
                 }
             }
         }
@@ -68,41 +68,41 @@ namespace ASAP_Suite.Cryptography
             // The reader (44), the CryptoStream (43..47), the MemoryStream (42..50) and the Aes
             // (41..53) each have a clean-up block.
             var blocks = new ProtectedBlocks((44, 44, 45, false), (43, 47, 48, false), (42, 50, 51, false), (41, 53, 54, false));
-            int a = 28, b, c = 0;
-            Exception d = null;
-            object e = null;
-            byte[] f = null;
-            string g = null;
-            Aes h = null;
-            ICryptoTransform i = null;
-            MemoryStream j = null;
-            CryptoStream k = null;
-            StreamReader l = null;
+            int next = 28, exit, resume = 0;
+            Exception exception = null;
+            object temp = null;
+            byte[] cipherBytes = null;
+            string plainText = null;
+            Aes aes = null;
+            ICryptoTransform decryptor = null;
+            MemoryStream inputStream = null;
+            CryptoStream cryptoStream = null;
+            StreamReader reader = null;
             while (true)
             {
-                int state = a;
-                b = -1;
+                int state = next;
+                exit = -1;
                 string result;
                 try
                 {
-                    result = ((DecryptStep)stepTable[state])(ref a, ref b, ref c, d, ref e, ref f, ref g, ref h, ref i, ref j, ref k, ref l, cipherText, Key, IV);
+                    result = ((DecryptStep)stepTable[state])(ref next, ref exit, ref resume, exception, ref temp, ref cipherBytes, ref plainText, ref aes, ref decryptor, ref inputStream, ref cryptoStream, ref reader, cipherText, Key, IV);
                 }
                 catch (Exception error)
                 {
-                    a = blocks.Throw(state, error, ref d);
+                    next = blocks.Throw(state, error, ref exception);
                     continue;
                 }
-                if (b == 0)
+                if (exit == 0)
                 {
                     return result;
                 }
-                if (b == 3)
+                if (exit == 3)
                 {
-                    a = blocks.Leave(state, c);
+                    next = blocks.Leave(state, resume);
                 }
-                else if (b == 4)
+                else if (exit == 4)
                 {
-                    a = blocks.EndCleanup();
+                    next = blocks.EndCleanup();
                 }
             }
         }
@@ -114,82 +114,82 @@ namespace ASAP_Suite.Cryptography
         {
             stepTable = new nint[]
             {
-                (nint)(EncryptStep)(&MutexgetBlockSize),
-                (nint)(EncryptStep)(&SubcategoryMembershipUI),
+                (nint)(EncryptStep)(&BranchOnPlainTextNull),
+                (nint)(EncryptStep)(&BranchOnPlainTextEmpty),
                 (nint)(EncryptStep)(&RejectEncryptArgument),
-                (nint)(EncryptStep)(&EnumerablePartitionerOptionsTransformDispRetVals),
-                (nint)(EncryptStep)(&EventItfInfosetPosition),
+                (nint)(EncryptStep)(&BranchOnKeyNull),
+                (nint)(EncryptStep)(&BranchOnKeyEmpty),
                 (nint)(EncryptStep)(&RejectEncryptArgument),
-                (nint)(EncryptStep)(&StructuralComparergetMutexIndex),
-                (nint)(EncryptStep)(&EntryAssemblygetRootScope),
+                (nint)(EncryptStep)(&BranchOnIVNull),
+                (nint)(EncryptStep)(&BranchOnIVEmpty),
                 (nint)(EncryptStep)(&RejectEncryptArgument),
-                (nint)(EncryptStep)(&TargetParameterCountExceptionISTOREENUMASSEMBLIESFLAGS),
-                (nint)(EncryptStep)(&SizeofRNGCryptoServiceProvider),
-                (nint)(EncryptStep)(&getInitializationFlagsReturnTypeCustomAttributes),
-                (nint)(EncryptStep)(&getMutexVTBSTR),
-                (nint)(EncryptStep)(&CharSetAnsiGetHostSuppliedAppDomainEvidenceTypes),
-                (nint)(EncryptStep)(&BDirectoryObjectSecurity),
-                (nint)(EncryptStep)(&AddTicksgetGlobalAssemblyCache),
-                (nint)(EncryptStep)(&ReadLineCallConvThiscall),
-                (nint)(EncryptStep)(&OffsetAndRuleObjectHolder),
-                (nint)(EncryptStep)(&SecurityDocumentDiscretionaryAclPresent),
-                (nint)(EncryptStep)(&FUNCNONVIRTUALKeyLength),
-                (nint)(EncryptStep)(&DefaultInvariantModuleBuilderData),
-                (nint)(EncryptStep)(&GetFuncDescAllocHGlobal),
-                (nint)(EncryptStep)(&GetLastWriteEventErrorCultureTypes),
-                (nint)(EncryptStep)(&UpdateTimeOutAppContextDefaultValues),
-                (nint)(EncryptStep)(&KeyCollectionKeyInfo),
-                (nint)(EncryptStep)(&ConcurrentSetItemIsVisible),
-                (nint)(EncryptStep)(&IsRelativeFileUrlCOMServerTypeLibrary),
-                (nint)(EncryptStep)(&AddAccessFindToken),
-                (nint)(DecryptStep)(&ToEvenHome),
-                (nint)(DecryptStep)(&OidGroupAssemblyDelaySignAttribute),
+                (nint)(EncryptStep)(&CreateEncryptAes),
+                (nint)(EncryptStep)(&SetUpEncryptor),
+                (nint)(EncryptStep)(&OpenEncryptingStream),
+                (nint)(EncryptStep)(&OpenWriter),
+                (nint)(EncryptStep)(&WritePlainText),
+                (nint)(EncryptStep)(&BranchOnWriterOpened),
+                (nint)(EncryptStep)(&DisposeWriter),
+                (nint)(EncryptStep)(&EndWriterCleanup),
+                (nint)(EncryptStep)(&CopyCipherBytes),
+                (nint)(EncryptStep)(&BranchOnEncryptingStreamOpened),
+                (nint)(EncryptStep)(&DisposeEncryptingStream),
+                (nint)(EncryptStep)(&EndEncryptingStreamCleanup),
+                (nint)(EncryptStep)(&BranchOnOutputStreamOpened),
+                (nint)(EncryptStep)(&DisposeOutputStream),
+                (nint)(EncryptStep)(&EndOutputStreamCleanup),
+                (nint)(EncryptStep)(&BranchOnEncryptAesCreated),
+                (nint)(EncryptStep)(&DisposeEncryptAes),
+                (nint)(EncryptStep)(&EndEncryptAesCleanup),
+                (nint)(EncryptStep)(&ReturnBase64),
+                (nint)(DecryptStep)(&BranchOnCipherTextNull),
+                (nint)(DecryptStep)(&BranchOnCipherTextEmpty),
                 (nint)(DecryptStep)(&RejectDecryptArgument),
-                (nint)(DecryptStep)(&MustUnderstandGetAllFuncCustData),
-                (nint)(DecryptStep)(&RelativeSearchPathgetItems),
+                (nint)(DecryptStep)(&DecodeBase64),
+                (nint)(DecryptStep)(&BranchOnDecodedBytesEmpty),
                 (nint)(DecryptStep)(&RejectDecryptArgument),
-                (nint)(DecryptStep)(&GetMaxThreadsNewLine),
-                (nint)(DecryptStep)(&getEventNamePolicyHierarchy),
+                (nint)(DecryptStep)(&BranchOnDecryptKeyNull),
+                (nint)(DecryptStep)(&BranchOnDecryptKeyEmpty),
                 (nint)(DecryptStep)(&RejectDecryptArgument),
-                (nint)(DecryptStep)(&FoundDayPatternFlagCryptoKeyRights),
-                (nint)(DecryptStep)(&getpermissionSetIDEntryPointIdentity),
+                (nint)(DecryptStep)(&BranchOnDecryptIVNull),
+                (nint)(DecryptStep)(&BranchOnDecryptIVEmpty),
                 (nint)(DecryptStep)(&RejectDecryptArgument),
-                (nint)(DecryptStep)(&ToEventKeywordsGetEventToken),
-                (nint)(DecryptStep)(&DecimalDisallowCodeDownload),
-                (nint)(DecryptStep)(&UIFamilyCodePageCleanupUnusedObjectsInCurrentContext),
-                (nint)(DecryptStep)(&TokenUsergetSecurityInfrastructure),
-                (nint)(DecryptStep)(&getWrapperSynchronizedQueue),
-                (nint)(DecryptStep)(&NoErrorResourceScope),
-                (nint)(DecryptStep)(&NotImpersonatedAddConnectAccess),
-                (nint)(DecryptStep)(&ReuseSlotGetDocumentation),
-                (nint)(DecryptStep)(&ImporterCallbackAddAudit),
-                (nint)(DecryptStep)(&getIsServerGCFixedSizeArrayList),
-                (nint)(DecryptStep)(&ReadCacheNoFreeBuffers),
-                (nint)(DecryptStep)(&UCOMIConnectionPointOpenStandardError),
-                (nint)(DecryptStep)(&CheckPermitOnlyCancellationTokenSource),
-                (nint)(DecryptStep)(&ConvOvfIUnBuild),
-                (nint)(DecryptStep)(&InstanceCountUtfString),
-                (nint)(DecryptStep)(&getIsPrivategetLevel),
-                (nint)(DecryptStep)(&GetSharedStringMakerResourceTableMappingFinalStringMapped),
-                (nint)(DecryptStep)(&XMLSpaceIsolationInterop),
+                (nint)(DecryptStep)(&CreateDecryptAes),
+                (nint)(DecryptStep)(&SetUpDecryptor),
+                (nint)(DecryptStep)(&OpenDecryptingStream),
+                (nint)(DecryptStep)(&OpenReader),
+                (nint)(DecryptStep)(&ReadPlainText),
+                (nint)(DecryptStep)(&BranchOnReaderOpened),
+                (nint)(DecryptStep)(&DisposeReader),
+                (nint)(DecryptStep)(&EndReaderCleanup),
+                (nint)(DecryptStep)(&BranchOnDecryptingStreamOpened),
+                (nint)(DecryptStep)(&DisposeDecryptingStream),
+                (nint)(DecryptStep)(&EndDecryptingStreamCleanup),
+                (nint)(DecryptStep)(&BranchOnInputStreamOpened),
+                (nint)(DecryptStep)(&DisposeInputStream),
+                (nint)(DecryptStep)(&EndInputStreamCleanup),
+                (nint)(DecryptStep)(&BranchOnDecryptAesCreated),
+                (nint)(DecryptStep)(&DisposeDecryptAes),
+                (nint)(DecryptStep)(&EndDecryptAesCleanup),
+                (nint)(DecryptStep)(&ReturnPlainText),
             };
         }
 
         /// <summary>
         /// States 2, 5 and 8: the plain text, the key or the IV is missing or empty.
         /// </summary>
-        static string RejectEncryptArgument(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string RejectEncryptArgument(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
-            throw new ArgumentNullException(a == 2 ? "plainText" : a == 5 ? "Key" : "IV");
+            throw new ArgumentNullException(next == 2 ? "plainText" : next == 5 ? "Key" : "IV");
         }
 
         /// <summary>
         /// States 30, 33, 36 and 39: the cipher text (or the bytes it decodes to), the key or the
         /// IV is missing or empty.
         /// </summary>
-        static string RejectDecryptArgument(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string RejectDecryptArgument(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
-            throw new ArgumentNullException(a <= 33 ? "cipherText" : a == 36 ? "Key" : "IV");
+            throw new ArgumentNullException(next <= 33 ? "cipherText" : next == 36 ? "Key" : "IV");
         }
     }
 }

@@ -22,509 +22,422 @@ namespace ASAP_Suite.Cryptography
         static nint[] stepTable;
 
         /// <summary>
-        /// Encryption-side steps share one signature: a holds the next step, b and c hold step
-        /// numbers used on the way out, and l, m and n are the plaintext, key and IV.
+        /// Encryption-side steps share one signature: next holds the next step, exit and resume hold
+        /// step numbers used on the way out, and plainText, key and iv are the plaintext, key and IV.
         /// </summary>
-        static string ReadLineCallConvThiscall(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string EndWriterCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Sends the encryption routine to exit step 31 and returns no value, so the caller
             // keeps going.
-            b = 31;
-            string o = default;
-            return o;
+            exit = 31;
+            return default;
         }
 
         /// <summary>
-        /// Decryption-side steps share one signature: m is the Base64 input, n and o are key and
-        /// IV, f holds the decoded bytes and g the plaintext.
+        /// Decryption-side steps share one signature: cipherText is the Base64 input, key and iv are
+        /// key and IV, cipherBytes holds the decoded bytes and plainText the plaintext.
         /// </summary>
-        static string ReuseSlotGetDocumentation(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string EndReaderCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Sends the decryption routine to exit step 4 without a result.
-            b = 4;
-            string p = default;
-            return p;
+            exit = 4;
+            return default;
         }
 
-        static string GetLastWriteEventErrorCultureTypes(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string DisposeOutputStream(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Releases the output MemoryStream; the cipher bytes must already have been copied out
             // by then.
-            h.Dispose();
-            b = 31;
-            string o = default;
-            return o;
+            outputStream.Dispose();
+            exit = 31;
+            return default;
         }
 
-        static string ConcurrentSetItemIsVisible(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string DisposeEncryptAes(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Releases the Aes instance as part of the encryption cleanup before going to exit
             // step 31.
-            f.Dispose();
-            b = 31;
-            string o = default;
-            return o;
+            aes.Dispose();
+            exit = 31;
+            return default;
         }
 
-        static string getMutexVTBSTR(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string OpenWriter(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // The writer wraps the CryptoStream, so text written here is encrypted into the
             // MemoryStream underneath.
-            StreamWriter o = new StreamWriter(i);
-            j = o;
-            a = 13;
-            string p = default;
-            return p;
+            writer = new StreamWriter(cryptoStream);
+            next = 13;
+            return default;
         }
 
-        static string getInitializationFlagsReturnTypeCustomAttributes(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string OpenEncryptingStream(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
-            // Write mode pushes plaintext through the encryptor into h, which must already exist
+            // Write mode pushes plaintext through the encryptor into outputStream, which must already exist
             // from the key setup step.
-            var o = new CryptoStream(h, g, CryptoStreamMode.Write);
-            i = o;
-            a = 12;
-            string p = default;
-            return p;
+            cryptoStream = new CryptoStream(outputStream, encryptor, CryptoStreamMode.Write);
+            next = 12;
+            return default;
         }
 
-        static string InstanceCountUtfString(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecryptAesCreated(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // A null Aes goes to step 56, an existing one to step 55, so only a created instance
             // gets disposed.
-            int p = ((h == null ? 1 : 0) * 1) + 55;
-            a = p;
-            string q = default;
-            return q;
+            next = ((aes == null ? 1 : 0) * 1) + 55;
+            return default;
         }
 
-        static string DefaultInvariantModuleBuilderData(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string EndEncryptingStreamCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
-            b = 31;
-            string o = default;
-            return o;
+            exit = 31;
+            return default;
         }
 
-        static string getIsPrivategetLevel(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string DisposeDecryptAes(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Disposes the decryption Aes; this runs only after the null check has routed here.
-            h.Dispose();
-            b = 4;
-            string p = default;
-            return p;
+            aes.Dispose();
+            exit = 4;
+            return default;
         }
 
-        static string TokenUsergetSecurityInfrastructure(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string OpenReader(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Reads decrypted bytes as text, using StreamReader's default encoding detection.
-            StreamReader p = new StreamReader(k);
-            l = p;
-            a = 44;
-            string q = default;
-            return q;
+            reader = new StreamReader(cryptoStream);
+            next = 44;
+            return default;
         }
 
-        static string XMLSpaceIsolationInterop(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string ReturnPlainText(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
-            // Returns the decrypted text; b = 0 marks the normal end of the decryption routine.
-            string p = g;
-            b = 0;
-            return p;
+            // Returns the decrypted text; exit = 0 marks the normal end of the decryption routine.
+            exit = 0;
+            return plainText;
         }
 
-        static string getIsServerGCFixedSizeArrayList(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string DisposeDecryptingStream(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Closes the decrypting CryptoStream during cleanup.
-            k.Dispose();
-            b = 4;
-            string p = default;
-            return p;
+            cryptoStream.Dispose();
+            exit = 4;
+            return default;
         }
 
-        static string GetMaxThreadsNewLine(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecryptKeyNull(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // A null key goes to step 36, a non-null key to step 35, so the length test only ever
             // sees a real array.
-            int p = ((n == null ? 1 : 0) * 1) + 35;
-            a = p;
-            string q = default;
-            return q;
+            next = ((key == null ? 1 : 0) * 1) + 35;
+            return default;
         }
 
-        static string OffsetAndRuleObjectHolder(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string CopyCipherBytes(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // ToArray still works after the stream is closed, so the cipher bytes can be taken at
-            // any point in cleanup; b and c then choose the next steps.
-            byte[] o = h.ToArray();
-            k = o;
-            b = 32;
-            c = 27;
-            string p = default;
-            return p;
+            // any point in cleanup; exit and resume then choose the next steps.
+            cipherBytes = outputStream.ToArray();
+            exit = 32;
+            resume = 27;
+            return default;
         }
 
-        static string FoundDayPatternFlagCryptoKeyRights(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecryptIVNull(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // A null IV goes to step 39, a non-null one to step 38.
-            int p = ((o == null ? 1 : 0) * 1) + 38;
-            a = p;
-            string q = default;
-            return q;
+            next = ((iv == null ? 1 : 0) * 1) + 38;
+            return default;
         }
 
-        static string UpdateTimeOutAppContextDefaultValues(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string EndOutputStreamCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Leaves the encryption routine through exit step 31 without a result.
-            b = 31;
-            string o = default;
-            return o;
+            exit = 31;
+            return default;
         }
 
-        static string ToEvenHome(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnCipherTextNull(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // A null input string goes to step 30, otherwise step 29 checks that it is not empty.
-            int p = ((m == null ? 1 : 0) * 1) + 29;
-            a = p;
-            string q = default;
-            return q;
+            next = ((cipherText == null ? 1 : 0) * 1) + 29;
+            return default;
         }
 
-        static string getEventNamePolicyHierarchy(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecryptKeyEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // An empty key goes to step 36 and a non-empty key to step 37; a null key was already
             // sent elsewhere.
-            int p = ((n.Length == 0 ? 0 : 1) * 1) + 36;
-            a = p;
-            string q = default;
-            return q;
+            next = ((key.Length == 0 ? 0 : 1) * 1) + 36;
+            return default;
         }
 
-        static string SubcategoryMembershipUI(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnPlainTextEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Empty plaintext goes to step 2 and non-empty plaintext to step 3.
-            int o = ((l.Length > 0 ? 1 : 0) * 1) + 2;
-            a = o;
-            string p = default;
-            return p;
+            next = ((plainText.Length > 0 ? 1 : 0) * 1) + 2;
+            return default;
         }
 
-        static string AddAccessFindToken(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string ReturnBase64(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // The cipher bytes are returned as Base64 text, the format the decryption side expects
             // as input.
-            string o = Convert.ToBase64String(k);
-            b = 29;
-            return o;
+            exit = 29;
+            return Convert.ToBase64String(cipherBytes);
         }
 
-        static string CheckPermitOnlyCancellationTokenSource(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string DisposeInputStream(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Disposes the MemoryStream that holds the encrypted input bytes.
-            j.Dispose();
-            b = 4;
-            string p = default;
-            return p;
+            inputStream.Dispose();
+            exit = 4;
+            return default;
         }
 
-        static string CharSetAnsiGetHostSuppliedAppDomainEvidenceTypes(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string WritePlainText(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
-            // Writes the whole plaintext; b = 32 and c = 17 then pick the cleanup order.
-            j.Write(l);
-            b = 32;
-            c = 17;
-            string o = default;
-            return o;
+            // Writes the whole plaintext; exit = 32 and resume = 17 then pick the cleanup order.
+            writer.Write(plainText);
+            exit = 32;
+            resume = 17;
+            return default;
         }
 
-        static string TargetParameterCountExceptionISTOREENUMASSEMBLIESFLAGS(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string CreateEncryptAes(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Each encryption call creates its own Aes instance, so no cipher state is shared
             // between calls.
-            Aes o = Aes.Create();
-            f = o;
-            a = 10;
-            string p = default;
-            return p;
+            aes = Aes.Create();
+            next = 10;
+            return default;
         }
 
-        static string EntryAssemblygetRootScope(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnIVEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // An empty IV goes to step 8 and a non-empty one to step 9.
-            int o = ((n.Length == 0 ? 0 : 1) * 1) + 8;
-            a = o;
-            string p = default;
-            return p;
+            next = ((iv.Length == 0 ? 0 : 1) * 1) + 8;
+            return default;
         }
 
-        static string SizeofRNGCryptoServiceProvider(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string SetUpEncryptor(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // The key length must be one AES accepts (16, 24 or 32 bytes) and the IV must be 16
             // bytes; otherwise these setters throw.
-            f.Key = m;
-            f.IV = n;
+            aes.Key = key;
+            aes.IV = iv;
             // CBC with PKCS7 has to match the decryption settings exactly, or the padding check
             // fails on decrypt.
-            f.Mode = CipherMode.CBC;
-            f.Padding = PaddingMode.PKCS7;
-            ICryptoTransform o = f.CreateEncryptor(f.Key, f.IV);
-            g = o;
-            MemoryStream p = new MemoryStream();
-            h = p;
-            a = 11;
-            string q = default;
-            return q;
+            aes.Mode = CipherMode.CBC;
+            aes.Padding = PaddingMode.PKCS7;
+            encryptor = aes.CreateEncryptor(aes.Key, aes.IV);
+            outputStream = new MemoryStream();
+            next = 11;
+            return default;
         }
 
         /// <summary>
         /// A null reader goes to step 47, an existing one to step 46, so only a created reader is
         /// disposed.
         /// </summary>
-        static string NoErrorResourceScope(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnReaderOpened(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
-            int p = ((l == null ? 1 : 0) * 1) + 46;
-            a = p;
-            string q = default;
-            return q;
+            next = ((reader == null ? 1 : 0) * 1) + 46;
+            return default;
         }
 
-        static string UIFamilyCodePageCleanupUnusedObjectsInCurrentContext(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string OpenDecryptingStream(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
-            // Read mode decrypts while the reader pulls bytes out of j.
-            var p = new CryptoStream(j, i, CryptoStreamMode.Read);
-            k = p;
-            a = 43;
-            string q = default;
-            return q;
+            // Read mode decrypts while the reader pulls bytes out of inputStream.
+            cryptoStream = new CryptoStream(inputStream, decryptor, CryptoStreamMode.Read);
+            next = 43;
+            return default;
         }
 
-        static string EventItfInfosetPosition(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnKeyEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // An empty key goes to step 5 and a non-empty key to step 6.
-            int o = ((m.Length == 0 ? 0 : 1) * 1) + 5;
-            a = o;
-            string p = default;
-            return p;
+            next = ((key.Length == 0 ? 0 : 1) * 1) + 5;
+            return default;
         }
 
-        static string getWrapperSynchronizedQueue(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string ReadPlainText(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Reading to the end drains the CryptoStream, which also checks the final block's
             // padding.
-            string p = l.ReadToEnd();
-            g = p;
-            b = 3;
-            c = 57;
-            string q = default;
-            return q;
+            plainText = reader.ReadToEnd();
+            exit = 3;
+            resume = 57;
+            return default;
         }
 
-        static string ToEventKeywordsGetEventToken(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string CreateDecryptAes(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Clears the result first, so a failure later on leaves null instead of text from an
             // earlier call.
-            string p = null;
-            g = p;
-            Aes q = Aes.Create();
-            h = q;
-            a = 41;
-            string r = default;
-            return r;
+            plainText = null;
+            aes = Aes.Create();
+            next = 41;
+            return default;
         }
 
-        static string FUNCNONVIRTUALKeyLength(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string DisposeEncryptingStream(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Closing the CryptoStream writes the last padded block into the MemoryStream; it has
             // to run before the bytes are copied out.
-            i.Dispose();
-            b = 31;
-            string o = default;
-            return o;
+            cryptoStream.Dispose();
+            exit = 31;
+            return default;
         }
 
-        static string EnumerablePartitionerOptionsTransformDispRetVals(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnKeyNull(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null key goes to step 5, a non-null key to step 4.
-            int o = ((m == null ? 1 : 0) * 1) + 4;
-            a = o;
-            string p = default;
-            return p;
+            next = ((key == null ? 1 : 0) * 1) + 4;
+            return default;
         }
 
-        static string getpermissionSetIDEntryPointIdentity(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecryptIVEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // An empty IV goes to step 39 and a non-empty one to step 40.
-            int p = ((o.Length == 0 ? 0 : 1) * 1) + 39;
-            a = p;
-            string q = default;
-            return q;
+            next = ((iv.Length == 0 ? 0 : 1) * 1) + 39;
+            return default;
         }
 
-        static string StructuralComparergetMutexIndex(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnIVNull(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null IV goes to step 8, a non-null one to step 7.
-            int o = ((n == null ? 1 : 0) * 1) + 7;
-            a = o;
-            string p = default;
-            return p;
+            next = ((iv == null ? 1 : 0) * 1) + 7;
+            return default;
         }
 
-        static string NotImpersonatedAddConnectAccess(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string DisposeReader(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Disposes the reader during decryption cleanup.
-            l.Dispose();
-            b = 4;
-            string p = default;
-            return p;
+            reader.Dispose();
+            exit = 4;
+            return default;
         }
 
-        static string MustUnderstandGetAllFuncCustData(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string DecodeBase64(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Spaces are turned back into '+' because URL form decoding changes '+' into space. A
             // null result goes to step 33, otherwise step 32.
-            byte[] p = Convert.FromBase64String(m.Replace(' ', '+'));
-            f = p;
-            int q = ((f == null ? 1 : 0) * 1) + 32;
-            a = q;
-            string r = default;
-            return r;
+            cipherBytes = Convert.FromBase64String(cipherText.Replace(' ', '+'));
+            next = ((cipherBytes == null ? 1 : 0) * 1) + 32;
+            return default;
         }
 
-        static string OidGroupAssemblyDelaySignAttribute(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnCipherTextEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Non-empty input goes to step 31 and an empty string to step 30.
-            int p = ((m.Length > 0 ? 1 : 0) * 1) + 30;
-            a = p;
-            string q = default;
-            return q;
+            next = ((cipherText.Length > 0 ? 1 : 0) * 1) + 30;
+            return default;
         }
 
-        static string DecimalDisallowCodeDownload(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string SetUpDecryptor(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Settings match the encryption side: same key, IV, CBC and PKCS7.
-            h.Key = n;
-            h.IV = o;
-            h.Mode = CipherMode.CBC;
-            h.Padding = PaddingMode.PKCS7;
-            ICryptoTransform p = h.CreateDecryptor(h.Key, h.IV);
-            i = p;
+            aes.Key = key;
+            aes.IV = iv;
+            aes.Mode = CipherMode.CBC;
+            aes.Padding = PaddingMode.PKCS7;
+            decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
             // The decoded bytes are wrapped as a read-only source for the decrypting stream.
-            MemoryStream q = new MemoryStream(f);
-            j = q;
-            a = 42;
-            string r = default;
-            return r;
+            inputStream = new MemoryStream(cipherBytes);
+            next = 42;
+            return default;
         }
 
-        static string IsRelativeFileUrlCOMServerTypeLibrary(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string EndEncryptAesCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Leaves the encryption routine through exit step 31.
-            b = 31;
-            string o = default;
-            return o;
+            exit = 31;
+            return default;
         }
 
-        static string AddTicksgetGlobalAssemblyCache(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string DisposeWriter(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // Disposing the writer also closes the CryptoStream under it, which flushes the final
             // block.
-            j.Dispose();
-            b = 31;
-            string o = default;
-            return o;
+            writer.Dispose();
+            exit = 31;
+            return default;
         }
 
-        static string KeyCollectionKeyInfo(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnEncryptAesCreated(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null Aes goes to step 26, an existing one to step 25.
-            int o = ((f == null ? 1 : 0) * 1) + 25;
-            a = o;
-            string p = default;
-            return p;
+            next = ((aes == null ? 1 : 0) * 1) + 25;
+            return default;
         }
 
-        static string MutexgetBlockSize(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnPlainTextNull(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null plaintext goes to step 2 and a non-null one to step 1.
-            int o = ((l == null ? 1 : 0) * 1) + 1;
-            a = o;
-            string p = default;
-            return p;
+            next = ((plainText == null ? 1 : 0) * 1) + 1;
+            return default;
         }
 
-        static string ReadCacheNoFreeBuffers(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string EndDecryptingStreamCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Leaves the decryption routine through exit step 4.
-            b = 4;
-            string p = default;
-            return p;
+            exit = 4;
+            return default;
         }
 
-        static string UCOMIConnectionPointOpenStandardError(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnInputStreamOpened(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // A null input stream goes to step 53, an existing one to step 52.
-            int p = ((j == null ? 1 : 0) * 1) + 52;
-            a = p;
-            string q = default;
-            return q;
+            next = ((inputStream == null ? 1 : 0) * 1) + 52;
+            return default;
         }
 
-        static string RelativeSearchPathgetItems(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecodedBytesEmpty(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // Empty decoded bytes go to step 33 and non-empty bytes to step 34.
-            int p = ((f.Length == 0 ? 0 : 1) * 1) + 33;
-            a = p;
-            string q = default;
-            return q;
+            next = ((cipherBytes.Length == 0 ? 0 : 1) * 1) + 33;
+            return default;
         }
 
-        static string ConvOvfIUnBuild(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string EndInputStreamCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
-            b = 4;
-            string p = default;
-            return p;
+            exit = 4;
+            return default;
         }
 
-        static string ImporterCallbackAddAudit(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string BranchOnDecryptingStreamOpened(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
             // A null CryptoStream goes to step 50, an existing one to step 49.
-            int p = ((k == null ? 1 : 0) * 1) + 49;
-            a = p;
-            string q = default;
-            return q;
+            next = ((cryptoStream == null ? 1 : 0) * 1) + 49;
+            return default;
         }
 
-        static string GetSharedStringMakerResourceTableMappingFinalStringMapped(ref int a, ref int b, ref int c, Exception d, ref object e, ref byte[] f, ref string g, ref Aes h, ref ICryptoTransform i, ref MemoryStream j, ref CryptoStream k, ref StreamReader l, string m, byte[] n, byte[] o)
+        static string EndDecryptAesCleanup(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref byte[] cipherBytes, ref string plainText, ref Aes aes, ref ICryptoTransform decryptor, ref MemoryStream inputStream, ref CryptoStream cryptoStream, ref StreamReader reader, string cipherText, byte[] key, byte[] iv)
         {
-            b = 4;
-            string p = default;
-            return p;
+            exit = 4;
+            return default;
         }
 
-        static string BDirectoryObjectSecurity(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnWriterOpened(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null writer goes to step 16, an existing one to step 15.
-            int o = ((j == null ? 1 : 0) * 1) + 15;
-            a = o;
-            string p = default;
-            return p;
+            next = ((writer == null ? 1 : 0) * 1) + 15;
+            return default;
         }
 
-        static string GetFuncDescAllocHGlobal(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnOutputStreamOpened(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null MemoryStream goes to step 23, an existing one to step 22.
-            int o = ((h == null ? 1 : 0) * 1) + 22;
-            a = o;
-            string p = default;
-            return p;
+            next = ((outputStream == null ? 1 : 0) * 1) + 22;
+            return default;
         }
 
-        static string SecurityDocumentDiscretionaryAclPresent(ref int a, ref int b, ref int c, Exception d, ref object e, ref Aes f, ref ICryptoTransform g, ref MemoryStream h, ref CryptoStream i, ref StreamWriter j, ref byte[] k, string l, byte[] m, byte[] n)
+        static string BranchOnEncryptingStreamOpened(ref int next, ref int exit, ref int resume, Exception exception, ref object temp, ref Aes aes, ref ICryptoTransform encryptor, ref MemoryStream outputStream, ref CryptoStream cryptoStream, ref StreamWriter writer, ref byte[] cipherBytes, string plainText, byte[] key, byte[] iv)
         {
             // A null CryptoStream goes to step 20, an existing one to step 19.
-            int o = ((i == null ? 1 : 0) * 1) + 19;
-            a = o;
-            string p = default;
-            return p;
+            next = ((cryptoStream == null ? 1 : 0) * 1) + 19;
+            return default;
         }
     }
 
