@@ -11,10 +11,10 @@ namespace ASAP_Configurator
         public ASAPConnector_ELB()
         {
             InitializeComponent();
-            txtProgramPath.Text = SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
-            chkProgramPathRelative.IsChecked = SettingsFile.GenericParameterAttributesISOEncoder;
-            chkExecuteOnlyOncePerPC.IsChecked = SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute;
-            chkRestrictAccess.IsChecked = SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute;
+            txtProgramPath.Text = SettingsFile.ProgramPath;
+            chkProgramPathRelative.IsChecked = SettingsFile.ProgramPathRelative;
+            chkExecuteOnlyOncePerPC.IsChecked = SettingsFile.ExecuteOnlyOncePerComputer;
+            chkRestrictAccess.IsChecked = SettingsFile.RestrictAccess;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ASAP_Configurator
         /// </summary>
         public void LoadConnectorFile(string path)
         {
-            SettingsFile.GetHashFromBlobControlAppDomain = path;
+            SettingsFile.DataFileName = path;
             if (!SettingsFile.LoadSettings())
             {
                 throw new InvalidDataException("Not a connector file: " + path);

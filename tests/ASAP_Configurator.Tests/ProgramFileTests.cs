@@ -14,9 +14,9 @@ namespace ASAP_Configurator.Tests
         {
             string path = SettingsLoaderTests.WriteFile("not really a program", ".exe");
             ProgramFileDetails.Reader.ReadIntoSettings(path);
-            Assert.Equal(path, SettingsFile.DefaultAliasEndOfLine);
-            Assert.Equal("20", SettingsFile.InternalLowGetRuntimeResourceString);
-            Assert.Equal(Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path))), SettingsFile.TrySetCanceledStringReader);
+            Assert.Equal(path, SettingsFile.ChosenProgramPath);
+            Assert.Equal("20", SettingsFile.ChosenProgramSize);
+            Assert.Equal(Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path))), SettingsFile.ChosenProgramHash);
         }
 
         [Fact]
@@ -26,9 +26,9 @@ namespace ASAP_Configurator.Tests
             ProgramFileDetails.Reader.ReadIntoSettings(path);
             File.Delete(path);
             ProgramFileDetails.Reader.ReadIntoSettings(path);
-            Assert.Equal("", SettingsFile.DefaultAliasEndOfLine);
-            Assert.Equal("", SettingsFile.InternalLowGetRuntimeResourceString);
-            Assert.Equal("", SettingsFile.TrySetCanceledStringReader);
+            Assert.Equal("", SettingsFile.ChosenProgramPath);
+            Assert.Equal("", SettingsFile.ChosenProgramSize);
+            Assert.Equal("", SettingsFile.ChosenProgramHash);
         }
 
         [Fact]

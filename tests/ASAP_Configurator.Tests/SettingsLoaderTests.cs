@@ -24,18 +24,18 @@ namespace ASAP_Configurator.Tests
         [Fact]
         public void LoadsTheDataFileTheNameFieldNames()
         {
-            SettingsFile.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            SettingsFile.DataFileName = WriteFile(DataFile);
             Assert.True(SettingsFile.LoadSettings());
-            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment);
-            Assert.True(SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute);
-            Assert.Equal(new[] { "alice", "bob" }, SettingsFile.InitialCountSetContextNameObject);
-            Assert.Equal(new[] { "staff" }, SettingsFile.FromSerializedStringgetSetting);
+            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ProgramPath);
+            Assert.True(SettingsFile.ExecuteOnlyOncePerComputer);
+            Assert.Equal(new[] { "alice", "bob" }, SettingsFile.AccessUsers);
+            Assert.Equal(new[] { "staff" }, SettingsFile.AccessGroups);
         }
 
         [Fact]
         public void DomainNamesReachTheConfiguration()
         {
-            SettingsFile.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            SettingsFile.DataFileName = WriteFile(DataFile);
             Assert.True(SettingsFile.LoadSettings());
             Assert.Equal(2, Asap.configuration.DomainNamesCount);
             Assert.Equal("tenant@example.onmicrosoft.com", Asap.configuration.DomainNames[1]);
@@ -44,7 +44,7 @@ namespace ASAP_Configurator.Tests
         [Fact]
         public void MissingFileGivesFalse()
         {
-            SettingsFile.GetHashFromBlobControlAppDomain = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            SettingsFile.DataFileName = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Assert.False(SettingsFile.LoadSettings());
         }
 
@@ -55,12 +55,12 @@ namespace ASAP_Configurator.Tests
   ""Access"": { ""Users"": null, ""Groups"": [ ""guests"" ] }, ""Domains"": { ""Names"": [] } }")]
         public void RefusedFileGivesFalseChangesNothingAndIsReleased(string text)
         {
-            SettingsFile.GetHashFromBlobControlAppDomain = WriteFile(DataFile);
+            SettingsFile.DataFileName = WriteFile(DataFile);
             Assert.True(SettingsFile.LoadSettings());
             string path = WriteFile(text);
-            SettingsFile.GetHashFromBlobControlAppDomain = path;
+            SettingsFile.DataFileName = path;
             Assert.False(SettingsFile.LoadSettings());
-            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment);
+            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ProgramPath);
             using (new FileStream(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
             {
             }
@@ -71,7 +71,7 @@ namespace ASAP_Configurator.Tests
         public void ConnectorFileIsLoaded()
         {
             ASAPConnector_ELB_Logic.Instance.LoadConnectorFile(WriteFile(DataFile, ".elnk"));
-            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment);
+            Assert.Equal(@"C:\Tools\report.exe", SettingsFile.ProgramPath);
         }
 
         [Fact]

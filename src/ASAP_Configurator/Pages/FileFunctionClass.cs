@@ -13,11 +13,11 @@ namespace ASAP_Configurator.Pages
             /// </summary>
             public static void OpenExistingFile(string path)
             {
-                string dataFile = SettingsFile.GetHashFromBlobControlAppDomain;
-                SettingsFile.GetHashFromBlobControlAppDomain = path;
+                string dataFile = SettingsFile.DataFileName;
+                SettingsFile.DataFileName = path;
                 if (!SettingsFile.LoadSettings())
                 {
-                    SettingsFile.GetHashFromBlobControlAppDomain = dataFile;
+                    SettingsFile.DataFileName = dataFile;
                     MessageBox.Show("Unable to load file.");
                 }
             }

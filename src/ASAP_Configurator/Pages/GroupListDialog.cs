@@ -8,8 +8,8 @@ namespace ASAP_Configurator.Pages
     public class GroupListDialog : AccountListDialog
     {
         public GroupListDialog()
-            : base("Groups", SettingsFile.FromSerializedStringgetSetting,
-                names => SettingsFile.FromSerializedStringgetSetting = names)
+            : base("Groups", SettingsFile.AccessGroups,
+                names => SettingsFile.AccessGroups = names)
         {
         }
     }

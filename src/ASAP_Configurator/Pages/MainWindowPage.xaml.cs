@@ -13,7 +13,7 @@ namespace ASAP_Configurator.Pages
         {
             InitializeComponent();
             Title = FunctionClassCode.applicationName;
-            txtProgramPath.Text = SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
+            txtProgramPath.Text = SettingsFile.ProgramPath;
             txtDescription.Text = FunctionClassCode.ProgramWideSettingClass.ExistingDescription;
         }
 

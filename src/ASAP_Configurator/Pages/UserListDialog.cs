@@ -8,8 +8,8 @@ namespace ASAP_Configurator.Pages
     public class UserListDialog : AccountListDialog
     {
         public UserListDialog()
-            : base("Users", SettingsFile.InitialCountSetContextNameObject,
-                names => SettingsFile.InitialCountSetContextNameObject = names)
+            : base("Users", SettingsFile.AccessUsers,
+                names => SettingsFile.AccessUsers = names)
         {
         }
     }

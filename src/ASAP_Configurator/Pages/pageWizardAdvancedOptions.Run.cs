@@ -337,13 +337,13 @@ namespace ASAP_Configurator.Pages
 
 		private static void SetProgramPathRelative(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			SettingsFile.GenericParameterAttributesISOEncoder = true;
+			SettingsFile.ProgramPathRelative = true;
 			exit = 0;
 		}
 
 		private static void ClearProgramPathRelative(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			SettingsFile.GenericParameterAttributesISOEncoder = false;
+			SettingsFile.ProgramPathRelative = false;
 			exit = 0;
 		}
 
@@ -372,7 +372,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void SetRestriction(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute = true;
+			SettingsFile.RestrictAccess = true;
 			next = 60;
 		}
 

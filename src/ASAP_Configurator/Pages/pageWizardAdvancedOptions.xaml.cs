@@ -28,7 +28,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void valueGetComponentPayloadPath(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.TrySetCanceledStringReader;
+			string value = Settings.SettingsFile.ChosenProgramHash;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -73,7 +73,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AltDirectorySeparatorCharNullTypeInfo(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			int branch = (ProgramSignature.SignatureCheck.IsSigned(Settings.SettingsFile.DefaultAliasEndOfLine) ? 1 : 0) * 3 + 53;
+			int branch = (ProgramSignature.SignatureCheck.IsSigned(Settings.SettingsFile.ChosenProgramPath) ? 1 : 0) * 3 + 53;
 			next = branch;
 		}
 
@@ -83,7 +83,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void GetUrlsForObjectInternalDecoderBestFitFallback(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute = true;
+			Settings.SettingsFile.ExecuteOnlyOncePerComputer = true;
 			exit = 0;
 		}
 
@@ -104,10 +104,10 @@ namespace ASAP_Configurator.Pages
 		private static void ResourceManagerCreatingResourceSetCMSSECTIONIDFILEASSOCIATIONSECTION(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsChecked = true;
-			page.txtChoosenApplication.Text = Settings.SettingsFile.DefaultAliasEndOfLine;
-			page.lblAppSize.Content = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
-			page.lblAppVersion.Content = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
-			page.lblAppCompany.Content = Settings.SettingsFile.EmailEffectiveKeySize;
+			page.txtChoosenApplication.Text = Settings.SettingsFile.ChosenProgramPath;
+			page.lblAppSize.Content = Settings.SettingsFile.ChosenProgramSize;
+			page.lblAppVersion.Content = Settings.SettingsFile.ChosenProgramVersion;
+			page.lblAppCompany.Content = Settings.SettingsFile.ChosenProgramPublisher;
 			exit = 0;
 		}
 
@@ -117,7 +117,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void removeEventSourceCreatedgetForegroundColor(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.CobolgetCreationTimeUtc = true;
+			Settings.SettingsFile.ProgramMustBeSigned = true;
 			exit = 0;
 		}
 
@@ -128,7 +128,7 @@ namespace ASAP_Configurator.Pages
 		private static void CreateLinkedTokenSourcebody(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			ProgramFileDetails.Reader.ReadIntoSettings(text);
-			string value = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -144,13 +144,13 @@ namespace ASAP_Configurator.Pages
 		{
 			page.chkConvertProgramPathRelativeECFFile.IsChecked = false;
 			// 1 * 1 + 22 = 23 when the flag is set, 0 + 22 = 22 otherwise.
-			int branch = (Settings.SettingsFile.GenericParameterAttributesISOEncoder ? 1 : 0) * 1 + 22;
+			int branch = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
 			next = branch;
 		}
 
 		private static void GetConnectAccessRulessetChannelUris(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.CobolgetCreationTimeUtc = false;
+			Settings.SettingsFile.ProgramMustBeSigned = false;
 			exit = 0;
 		}
 
@@ -185,7 +185,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void EnumPrivateFilesRawEvidenceEnumerator(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.CobolgetCreationTimeUtc = true;
+			Settings.SettingsFile.ProgramMustBeSigned = true;
 			exit = 0;
 		}
 
@@ -195,7 +195,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void UnpinnedgetCondition(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
+			string value = Settings.SettingsFile.ChosenProgramSize;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -219,7 +219,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void RegistryAuditRuleProgressNotification(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.getSettingsIsGenericTypeDefinition = true;
+			Settings.SettingsFile.NotElevated = true;
 			exit = 0;
 		}
 
@@ -242,9 +242,9 @@ namespace ASAP_Configurator.Pages
 		private static void getIndexObjectWithMap(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsChecked = true;
-			page.lblAppSize.Content = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
-			page.lblAppVersion.Content = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
-			page.lblAppCompany.Content = Settings.SettingsFile.EmailEffectiveKeySize;
+			page.lblAppSize.Content = Settings.SettingsFile.ChosenProgramSize;
+			page.lblAppVersion.Content = Settings.SettingsFile.ChosenProgramVersion;
+			page.lblAppCompany.Content = Settings.SettingsFile.ChosenProgramPublisher;
 			next = 18;
 		}
 
@@ -254,7 +254,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AsBstrReadOnlyList(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.CobolgetCreationTimeUtc = false;
+			Settings.SettingsFile.ProgramMustBeSigned = false;
 			page.chkApplicationMustBeSigned.IsChecked = false;
 			exit = 0;
 		}
@@ -277,7 +277,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void StaticIndexRangePartitionerForArrayINVOKEPROPERTYGET(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (Settings.SettingsFile.GenericParameterAttributesISOEncoder ? 1 : 0) * 1 + 22;
+			int branch = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
 			next = branch;
 		}
 
@@ -304,7 +304,7 @@ namespace ASAP_Configurator.Pages
 			char[] blank = new char[0];
 			buffer = blank;
 			text = new string(blank);
-			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ProgramPath;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			buffer = empty;
@@ -337,7 +337,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void InternalStoreIsSubsetOfPathDiscovery(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.DefaultAliasEndOfLine;
+			string value = Settings.SettingsFile.ChosenProgramPath;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			buffer = empty;
@@ -413,7 +413,7 @@ namespace ASAP_Configurator.Pages
 		{
 			bool? isChecked = page.chkNotElevated.IsChecked;
 			flag = isChecked;
-			Settings.SettingsFile.getSettingsIsGenericTypeDefinition = flag.GetValueOrDefault();
+			Settings.SettingsFile.NotElevated = flag.GetValueOrDefault();
 			exit = 0;
 		}
 
@@ -427,7 +427,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void DumpStackgetSetting(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ProgramPath;
 			text = value;
 			next = 7;
 		}
@@ -442,7 +442,7 @@ namespace ASAP_Configurator.Pages
 			char[] blank = new char[0];
 			buffer = blank;
 			text = new string(blank);
-			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ProgramPath;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			buffer = empty;
@@ -464,7 +464,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void NotCurrentlyProcessingCreateActContextParametersSource(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.TrySetCanceledStringReader;
+			string value = Settings.SettingsFile.ChosenProgramHash;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -484,7 +484,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void IsByRefLikeAttributeAction(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.getSettingsIsGenericTypeDefinition = false;
+			Settings.SettingsFile.NotElevated = false;
 			exit = 0;
 		}
 
@@ -493,7 +493,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void FBindablegetRequiredContract(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.ObjectWithMapAssemIdPermissionSetXmlSegment;
+			string value = Settings.SettingsFile.ProgramPath;
 			text = value;
 			next = 32;
 		}
@@ -503,7 +503,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AppDomainManagerInitializationOptionsSTOREASSEMBLYFILESTATUSFLAGPRESENT(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -538,7 +538,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void getIsAppEarlierThanSilverlightTop(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			Settings.SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute = false;
+			Settings.SettingsFile.ExecuteOnlyOncePerComputer = false;
 			exit = 0;
 		}
 
@@ -547,7 +547,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void SetDataCreateEncryptor(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (!Settings.SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
 			int target = branch * 1 + 26;
 			next = target;
 		}
@@ -558,9 +558,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void AutoLayoutStatic(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.DefaultAliasEndOfLine;
+			string value = Settings.SettingsFile.ChosenProgramPath;
 			ProgramFileDetails.Reader.ReadIntoSettings(text = value);
-			string version = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string version = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (version != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -571,7 +571,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void getPropertyTokengetRequestedPermissions(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (!Settings.SettingsFile.TimeZoneNotFoundExceptionIsReadOnlyAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.ExecuteOnlyOncePerComputer) ? 1 : 0;
 			int target = branch * 1 + 19;
 			next = target;
 		}
@@ -581,7 +581,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void CurrentlyExecutingTaskCountPropertyInArray(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne;
+			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -597,7 +597,7 @@ namespace ASAP_Configurator.Pages
 		private static void LPArrayAllowPartiallyTrustedCallersAttribute(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkRestrictAccess.IsChecked = false;
-			int branch = (!Settings.SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
 			int target = branch * 1 + 26;
 			next = target;
 		}
@@ -607,14 +607,14 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void IDRolesetWrite(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			int branch = (!Settings.SettingsFile.IsFromThisAppDomainFriendAccessAllowedAttribute) ? 1 : 0;
+			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
 			int target = branch * 1 + 60;
 			next = target;
 		}
 
 		private static void KeyDataParallelFor(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.EmailEffectiveKeySize;
+			string value = Settings.SettingsFile.ChosenProgramPublisher;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			object boxed;
@@ -629,7 +629,7 @@ namespace ASAP_Configurator.Pages
 		private static void InstantiationArgsOpenBaseKey(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			ProgramFileDetails.Reader.ReadIntoSettings(text);
-			string value = Settings.SettingsFile.InternalLowGetRuntimeResourceString;
+			string value = Settings.SettingsFile.ChosenProgramSize;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			object boxed;
@@ -666,8 +666,8 @@ namespace ASAP_Configurator.Pages
 			((char[])chars)[1] = (char)(94 ^ 115);
 			((char[])chars)[2] = (char)(246 ^ 219);
 			((char[])chars)[3] = (char)(29 ^ 48);
-			Settings.SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne = new string((char[])chars);
-			string value = Settings.SettingsFile.EmailEffectiveKeySize;
+			Settings.SettingsFile.ChosenProgramVersion = new string((char[])chars);
+			string value = Settings.SettingsFile.ChosenProgramPublisher;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			buffer = empty;

@@ -18,21 +18,21 @@ namespace ASAP_Suite.ProgramFiles
             /// </summary>
             public static void ReadIntoSettings(string path)
             {
-                SettingsFile.DefaultAliasEndOfLine = "";
-                SettingsFile.InternalLowGetRuntimeResourceString = "";
-                SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne = "";
-                SettingsFile.EmailEffectiveKeySize = "";
-                SettingsFile.TrySetCanceledStringReader = "";
+                SettingsFile.ChosenProgramPath = "";
+                SettingsFile.ChosenProgramSize = "";
+                SettingsFile.ChosenProgramVersion = "";
+                SettingsFile.ChosenProgramPublisher = "";
+                SettingsFile.ChosenProgramHash = "";
                 if (!File.Exists(path))
                 {
                     return;
                 }
                 FileVersionInfo version = FileVersionInfo.GetVersionInfo(path);
-                SettingsFile.DefaultAliasEndOfLine = path;
-                SettingsFile.InternalLowGetRuntimeResourceString = new FileInfo(path).Length.ToString(CultureInfo.InvariantCulture);
-                SettingsFile.ResourceManagerNeutralResourceAttributeMissingWaitOne = version.FileVersion ?? "";
-                SettingsFile.EmailEffectiveKeySize = version.CompanyName ?? "";
-                SettingsFile.TrySetCanceledStringReader = Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path)));
+                SettingsFile.ChosenProgramPath = path;
+                SettingsFile.ChosenProgramSize = new FileInfo(path).Length.ToString(CultureInfo.InvariantCulture);
+                SettingsFile.ChosenProgramVersion = version.FileVersion ?? "";
+                SettingsFile.ChosenProgramPublisher = version.CompanyName ?? "";
+                SettingsFile.ChosenProgramHash = Convert.ToHexString(SHA256.HashData(File.ReadAllBytes(path)));
             }
         }
     }

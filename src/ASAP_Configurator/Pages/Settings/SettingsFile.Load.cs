@@ -19,7 +19,7 @@ namespace ASAP_Configurator.Pages.Settings
         /// </summary>
         static unsafe SettingsFile()
         {
-            GetHashFromBlobControlAppDomain = "ASAP_Configurator.settings.json";
+            DataFileName = "ASAP_Configurator.settings.json";
             stepTable = new nint[24];
             stepTable[9] = (nint)(LoadStep)(&ResolveDataFilePath);
             stepTable[10] = (nint)(LoadStep)(&FinishWithFalse);
@@ -38,7 +38,7 @@ namespace ASAP_Configurator.Pages.Settings
         }
 
         /// <summary>
-        /// Loads the data file that GetHashFromBlobControlAppDomain names (beside the executable,
+        /// Loads the data file that DataFileName names (beside the executable,
         /// or the file itself when the name is an absolute path) into the settings fields. False
         /// when the file is missing or cannot be opened or parsed.
         /// </summary>
@@ -112,14 +112,14 @@ namespace ASAP_Configurator.Pages.Settings
             string[] groups = ((JArray)sections["Access"]["Groups"]).ToObject<string[]>();
             string[] domains = ((JArray)sections["Domains"]["Names"]).ToObject<string[]>();
 
-            ObjectWithMapAssemIdPermissionSetXmlSegment = programPath;
-            GenericParameterAttributesISOEncoder = relative;
-            TimeZoneNotFoundExceptionIsReadOnlyAttribute = oncePerComputer;
-            IsFromThisAppDomainFriendAccessAllowedAttribute = restrictAccess;
-            FromSerializedStringgetSetting = groups;
+            ProgramPath = programPath;
+            ProgramPathRelative = relative;
+            ExecuteOnlyOncePerComputer = oncePerComputer;
+            RestrictAccess = restrictAccess;
+            AccessGroups = groups;
             Asap.configuration.DomainNames = domains;
             names = users;
-            InitialCountSetContextNameObject = userNames;
+            AccessUsers = userNames;
             index = 0;
             nextState = 15;
             return false;

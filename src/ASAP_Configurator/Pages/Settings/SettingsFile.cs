@@ -26,32 +26,32 @@ namespace ASAP_Configurator.Pages.Settings
         public static int MuiResourceTypeIdStringStringIdsSizeTryGetSwitch;
         public static bool RenewingTYPEATTR;
         public static bool DiscretionaryAclDefaultedRuntimeTypeCache;
-        public static bool GenericParameterAttributesISOEncoder;
+        public static bool ProgramPathRelative;
         public static string getScheduledExclusiveComImportAttribute = null!;
         public static bool SecurityCriticalAttributeConcat;
         public static bool setMaxDegreeOfParallelismPropertyName;
         public static bool LdvirtftnSerialNumber;
-        public static bool TimeZoneNotFoundExceptionIsReadOnlyAttribute;
-        public static string ObjectWithMapAssemIdPermissionSetXmlSegment = null!;
+        public static bool ExecuteOnlyOncePerComputer;
+        public static string ProgramPath = null!;
         public static string getBuildNumberQueue = null!;
         public static string CharSetNotSpecGetSignatureToken = null!;
         public static string AsSeasonTokenSessionReference = null!;
         public static string OpFlagsCreateText = null!;
         public static string setLastWriteTimeRequestOptional = null!;
-        public static string DefaultAliasEndOfLine = null!;
+        public static string ChosenProgramPath = null!;
         public static string FromTicksLoadDriver = null!;
         public static string getMaximumAgeSortId = null!;
         public static bool ClientChannelSinkStackgetSequencePointCount;
-        public static string ResourceManagerNeutralResourceAttributeMissingWaitOne = null!;
-        public static string InternalLowGetRuntimeResourceString = null!;
-        public static string EmailEffectiveKeySize = null!;
-        public static string TrySetCanceledStringReader = null!;
+        public static string ChosenProgramVersion = null!;
+        public static string ChosenProgramSize = null!;
+        public static string ChosenProgramPublisher = null!;
+        public static string ChosenProgramHash = null!;
         public static bool ArgsInlineInitializationFlags;
         public static string getResponseXmlNamespaceTwoLetterISOLanguageName = null!;
         public static string AddResourceFileFileEntryFieldId = null!;
         public static string ArchivableCallElement = null!;
-        public static bool CobolgetCreationTimeUtc;
-        public static bool getSettingsIsGenericTypeDefinition;
+        public static bool ProgramMustBeSigned;
+        public static bool NotElevated;
         public static bool ContractClassForAttributeGCInduced;
         public static string EvidenceLockHolderStackEnumerator = null!;
         public static string ComInterfaceTypeStringIds = null!;
@@ -72,7 +72,7 @@ namespace ASAP_Configurator.Pages.Settings
         public static bool ModeCNSNativeVariant;
         public static int InformationalVersionValueClassMarshaler;
         public static string[] getSourceNameCMSSECTIONIDASSEMBLYREQUESTSECTION = null!;
-        public static string GetHashFromBlobControlAppDomain = null!;
+        public static string DataFileName = null!;
         public static string AnonymousopBitwiseOr = null!;
         public static string AppDomainTimerSafeHandleStandard = null!;
         public static string StringBufferAsR = null!;
@@ -81,12 +81,12 @@ namespace ASAP_Configurator.Pages.Settings
         public static DateTime ArgRegSubKeyAbsentSingle;
         public static bool MatchOpaqueLength;
         public static int getBindingRedirectscollection;
-        public static string[] InitialCountSetContextNameObject = null!;
+        public static string[] AccessUsers = null!;
         public static int SparseArraysetPMDesignator;
-        public static string[] FromSerializedStringgetSetting = null!;
+        public static string[] AccessGroups = null!;
         public static int ArgumentsgetGetMethod;
         public static bool ContainsNonCodeAccessPermissionsAF;
-        public static bool IsFromThisAppDomainFriendAccessAllowedAttribute;
+        public static bool RestrictAccess;
         public static string COMServerRuntimeVersionStoreTransactionData = null!;
         public static string UTFMarshalerCurrentValue = null!;
         public static string FromBaseTransformRenewOnCallTime = null!;
@@ -229,7 +229,7 @@ namespace ASAP_Configurator.Pages.Settings
             // The data file is looked up next to the running executable, not in the working
             // directory. The result depends on Environment.ProcessPath being non-null, which the !
             // operator takes for granted.
-            path = Path.Combine(Path.GetDirectoryName(Environment.ProcessPath)!, GetHashFromBlobControlAppDomain);
+            path = Path.Combine(Path.GetDirectoryName(Environment.ProcessPath)!, DataFileName);
             // Gives 11 when the file exists and 10 when it does not. No reader is opened for a
             // missing file.
             nextState = ((File.Exists(path) ? 1 : 0) * 1 + 10);
@@ -241,10 +241,10 @@ namespace ASAP_Configurator.Pages.Settings
             ref object value, ref CultureInfo culture, ref DateTime timestamp,
             ref JArray names, ref int index, ref bool success)
         {
-            // Copies entries by position into InitialCountSetContextNameObject. That array must
+            // Copies entries by position into AccessUsers. That array must
             // already be at least names.Count long, or the assignment throws
             // IndexOutOfRangeException. Each entry is stored through JToken.ToString().
-            InitialCountSetContextNameObject[index] =
+            AccessUsers[index] =
                 names[index].ToString();
             index = index + 1;
             // Uses the same test as BranchOnMoreNames. It runs after the increment, so the check
