@@ -26,7 +26,7 @@ namespace ASAP_Configurator.Pages
 		/// An empty char array built with new string gives "", so a null value also counts as not
 		/// empty and goes to 40.
 		/// </summary>
-		private static void valueGetComponentPayloadPath(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void BranchOnHashForCheck(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramHash;
 			char[] empty = new char[0];
@@ -42,7 +42,7 @@ namespace ASAP_Configurator.Pages
 		/// caller decides what those codes mean. A null error would throw here before any code is
 		/// set.
 		/// </summary>
-		private static void TypeRequiresRegistrationICustomFormatter(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, pageWizardAdvancedOptions page)
+		private static void ShowPageChangeError(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			MessageBox.Show(error.Message);
 			exit = 4;
@@ -52,7 +52,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Terminal step: exit 0 ends the run without touching any state.
 		/// </summary>
-		private static void InternalObjectPositionEIsInvalidNumber(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void EndDialogWithoutFlag(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			exit = 0;
 		}
@@ -61,7 +61,7 @@ namespace ASAP_Configurator.Pages
 		/// Marks the relative-path option as set and continues at state 21. WPF raises Checked on
 		/// this change, so its handler runs again.
 		/// </summary>
-		private static void ContainedInAnotherAssemblyBindToField(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void TickRelativePath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkConvertProgramPathRelativeECFFile.IsChecked = true;
 			next = 21;
@@ -71,7 +71,7 @@ namespace ASAP_Configurator.Pages
 		/// Moves to state 56 when the check on the chosen application path succeeds and to state 53
 		/// when it fails, because 1 * 3 + 53 = 56.
 		/// </summary>
-		private static void AltDirectorySeparatorCharNullTypeInfo(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void BranchOnProgramSigned(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			int branch = (ProgramSignature.SignatureCheck.IsSigned(Settings.SettingsFile.ChosenProgramPath) ? 1 : 0) * 3 + 53;
 			next = branch;
@@ -81,7 +81,7 @@ namespace ASAP_Configurator.Pages
 		/// Turns this setting on and ends the run. The paired step below turns it off, so checked
 		/// and unchecked stay mirrored.
 		/// </summary>
-		private static void GetUrlsForObjectInternalDecoderBestFitFallback(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void SetOncePerComputer(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.ExecuteOnlyOncePerComputer = true;
 			exit = 0;
@@ -91,7 +91,7 @@ namespace ASAP_Configurator.Pages
 		/// Hides the user and group restriction controls when access is not restricted. Collapsed
 		/// frees their layout space as well.
 		/// </summary>
-		private static void ThreadStartISTOREENUMFILESFLAGS(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void HideRestrictionControls(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			page.stkRestrictionAccessInfo.Visibility = Visibility.Collapsed;
 			exit = 0;
@@ -101,7 +101,7 @@ namespace ASAP_Configurator.Pages
 		/// Fills the summary with the stored path, size, version and publisher and ticks the
 		/// application check box. Setting IsChecked raises its Checked handler as well.
 		/// </summary>
-		private static void ResourceManagerCreatingResourceSetCMSSECTIONIDFILEASSOCIATIONSECTION(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void FillSummaryWithPath(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsChecked = true;
 			page.txtChoosenApplication.Text = Settings.SettingsFile.ChosenProgramPath;
@@ -115,7 +115,7 @@ namespace ASAP_Configurator.Pages
 		/// Writes true to this setting and ends. Other steps write false to the same field, so the
 		/// last step to run decides its value.
 		/// </summary>
-		private static void removeEventSourceCreatedgetForegroundColor(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void RequireSignatureAnyway(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.ProgramMustBeSigned = true;
 			exit = 0;
@@ -125,7 +125,7 @@ namespace ASAP_Configurator.Pages
 		/// Passes the current text on, then moves to state 34 when the version value is not empty
 		/// and to state 33 when it is.
 		/// </summary>
-		private static void CreateLinkedTokenSourcebody(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void ReadStoredProgram(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			ProgramFileDetails.Reader.ReadIntoSettings(text);
 			string value = Settings.SettingsFile.ChosenProgramVersion;
@@ -140,7 +140,7 @@ namespace ASAP_Configurator.Pages
 		/// Clears the relative-path option first. The flag then selects state 23 (set) or 22 (not
 		/// set).
 		/// </summary>
-		private static void getIsDSMinor(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void RestoreRelativePath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkConvertProgramPathRelativeECFFile.IsChecked = false;
 			// 1 * 1 + 22 = 23 when the flag is set, 0 + 22 = 22 otherwise.
@@ -148,7 +148,7 @@ namespace ASAP_Configurator.Pages
 			next = branch;
 		}
 
-		private static void GetConnectAccessRulessetChannelUris(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void DropSignatureRequirement(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.ProgramMustBeSigned = false;
 			exit = 0;
@@ -158,7 +158,7 @@ namespace ASAP_Configurator.Pages
 		/// Enables the application check and the relative-path options again. The flag then selects
 		/// state 4 when set, or 17 when not set (1 * 13 + 4).
 		/// </summary>
-		private static void ImporterCallbackRightToLeftArabic(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void EnableProgramOptions(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsEnabled = true;
 			page.chkConvertProgramPathRelativeECFFile.IsEnabled = true;
@@ -171,7 +171,7 @@ namespace ASAP_Configurator.Pages
 		/// An indeterminate (null) check state reads as false here, so it takes the unchecked path
 		/// to state 41 (1 * 12 + 29). A checked box goes to state 29.
 		/// </summary>
-		private static void DayOfWeekUltimateResourceFallbackLocation(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void BranchOnSecurityChecked(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			bool? isChecked = page.chkSecurity.IsChecked;
 			flag = isChecked;
@@ -183,7 +183,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Sets this setting to true and ends the run.
 		/// </summary>
-		private static void EnumPrivateFilesRawEvidenceEnumerator(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void RequireSignature(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.ProgramMustBeSigned = true;
 			exit = 0;
@@ -193,7 +193,7 @@ namespace ASAP_Configurator.Pages
 		/// An empty size value goes to state 39 (1 * 2 + 37) and anything else to state 37. The gap
 		/// of 2 skips state 38.
 		/// </summary>
-		private static void UnpinnedgetCondition(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void BranchOnProgramSize(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramSize;
 			char[] empty = new char[0];
@@ -207,7 +207,7 @@ namespace ASAP_Configurator.Pages
 		/// Hidden keeps the space of both status images, so the buttons do not shift when the
 		/// images are shown again. Sets exit 28.
 		/// </summary>
-		private static void ReadWriteComEventInterfaceAttribute(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void HideStatusImages(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.picRestrictAccessToUsers.Visibility = Visibility.Hidden;
 			page.picRestrictAccessToGroups.Visibility = Visibility.Hidden;
@@ -217,7 +217,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Sets this setting to true and ends. It mirrors the step that writes false to it.
 		/// </summary>
-		private static void RegistryAuditRuleProgressNotification(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void SetNotElevated(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.NotElevated = true;
 			exit = 0;
@@ -227,7 +227,7 @@ namespace ASAP_Configurator.Pages
 		/// When the check box is null or unchecked the flow goes to state 47, and when it is
 		/// checked it goes to state 46.
 		/// </summary>
-		private static void getIsCanceledAuthorizationDecision(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void BranchOnOncePerComputerChecked(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			bool? isChecked = page.chkExecuteOnlyOncePerPC.IsChecked;
 			flag = isChecked;
@@ -239,7 +239,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Same summary fill as the earlier one, minus the path text, then continues at state 18.
 		/// </summary>
-		private static void getIndexObjectWithMap(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void FillSummary(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkSecurity.IsChecked = true;
 			page.lblAppSize.Content = Settings.SettingsFile.ChosenProgramSize;
@@ -252,7 +252,7 @@ namespace ASAP_Configurator.Pages
 		/// Clears this setting and unticks the signature option together, so the two cannot
 		/// disagree after this step.
 		/// </summary>
-		private static void AsBstrReadOnlyList(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void RefuseSignatureRequirement(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.ProgramMustBeSigned = false;
 			page.chkApplicationMustBeSigned.IsChecked = false;
@@ -262,7 +262,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Unchecked or null moves to state 62 (1 * 3 + 59), checked moves to state 59.
 		/// </summary>
-		private static void WhiteIConstructionCallMessage(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void BranchOnRestrictChecked(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			bool? isChecked = page.chkRestrictAccess.IsChecked;
 			flag = isChecked;
@@ -275,7 +275,7 @@ namespace ASAP_Configurator.Pages
 		/// Same branch as the relative-path step but without clearing the check box: state 23 when
 		/// the flag is set, 22 when not.
 		/// </summary>
-		private static void StaticIndexRangePartitionerForArrayINVOKEPROPERTYGET(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnRelativePath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
 			next = branch;
@@ -285,7 +285,7 @@ namespace ASAP_Configurator.Pages
 		/// Opens a modal dialog and blocks until it closes. Cancel, close or a null result all
 		/// count as not accepted and lead to state 70, while OK leads to state 68.
 		/// </summary>
-		private static void SZGenericArrayEnumeratorExpiration(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void EditUsers(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			bool? dialogResult = new UserListDialog().ShowDialog();
 			flag = dialogResult;
@@ -298,7 +298,7 @@ namespace ASAP_Configurator.Pages
 		/// Shows the summary panel and resets the text to "" before the path is read. An empty path
 		/// then goes to state 6, and any other value goes to state 5.
 		/// </summary>
-		private static void IsInAceEnumerator(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnStoredProgramPath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.stkSecurityInfo.Visibility = Visibility.Visible;
 			char[] blank = new char[0];
@@ -315,7 +315,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A cleared flag moves to state 78, a set flag to state 77.
 		/// </summary>
-		private static void WorldSidTaskContinuationOptions(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void BranchAfterGroupsRefused(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 1 + 77;
@@ -325,7 +325,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A cleared flag moves to state 78 (1 * 3 + 75), a set flag to state 75.
 		/// </summary>
-		private static void SignatureAlgorithmSetField(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void BranchAfterGroupsAccepted(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 3 + 75;
@@ -335,7 +335,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A stored path that is not empty continues at state 52, and an empty one at state 51.
 		/// </summary>
-		private static void InternalStoreIsSubsetOfPathDiscovery(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void BranchOnChosenProgram(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramPath;
 			char[] empty = new char[0];
@@ -348,7 +348,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A cleared flag moves to state 72 (1 * 3 + 69), a set flag to state 69.
 		/// </summary>
-		private static void RequestingAssemblyEndOfLine(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void BranchAfterUsersAccepted(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 3 + 69;
@@ -359,7 +359,7 @@ namespace ASAP_Configurator.Pages
 		/// Shows both status images together, so users and groups always show the same state. Sets
 		/// exit 28.
 		/// </summary>
-		private static void EventMapSectionCheckName(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void ShowStatusImages(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.picRestrictAccessToUsers.Visibility = Visibility.Visible;
 			page.picRestrictAccessToGroups.Visibility = Visibility.Visible;
@@ -369,7 +369,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// An unchecked signature option goes to state 57 (1 * 7 + 50), a checked one to state 50.
 		/// </summary>
-		private static void GetDomainGetDefaultMembers(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void BranchOnSignedChecked(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			bool? isChecked = page.chkApplicationMustBeSigned.IsChecked;
 			flag = isChecked;
@@ -382,14 +382,14 @@ namespace ASAP_Configurator.Pages
 		/// Ticks the restriction box and shows its panel in the same step, then continues at state
 		/// 25.
 		/// </summary>
-		private static void LicenseFilegetIsGenericPar(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void TickRestriction(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkRestrictAccess.IsChecked = true;
 			page.stkRestrictionAccessInfo.Visibility = Visibility.Visible;
 			next = 25;
 		}
 
-		private static void EncryptValueCountedMbcsXml(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnStatusImages(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (Settings.SettingsFile.LdvirtftnSerialNumber ? 1 : 0) * 1 + 14;
 			next = branch;
@@ -399,7 +399,7 @@ namespace ASAP_Configurator.Pages
 		/// Expands %NAME% variables in the path text. Names with no matching variable are left as
 		/// they are. Sets exit 33 and resume 10.
 		/// </summary>
-		private static void SecuritySafeCriticalAttributeDataAvailable(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void ExpandProgramPath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			text = System.Environment.ExpandEnvironmentVariables(text);
 			exit = 33;
@@ -409,7 +409,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Copies the check box straight into the setting. An indeterminate box is stored as false.
 		/// </summary>
-		private static void PolicyLevelSecurityManager(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void StoreNotElevated(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			bool? isChecked = page.chkNotElevated.IsChecked;
 			flag = isChecked;
@@ -417,7 +417,7 @@ namespace ASAP_Configurator.Pages
 			exit = 0;
 		}
 
-		private static void UIntPtrgetCounterSetSection(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void EndDialogWithFlag(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			exit = 0;
 		}
@@ -425,7 +425,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Loads the stored path into the working text and continues at state 7.
 		/// </summary>
-		private static void DumpStackgetSetting(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void TakeStoredProgramPath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ProgramPath;
 			text = value;
@@ -436,7 +436,7 @@ namespace ASAP_Configurator.Pages
 		/// Same reset as the error-path version. An empty path goes to state 31 and any other value
 		/// to state 30.
 		/// </summary>
-		private static void getUnderlyingFieldlocalFinally(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void ShowSecuritySummary(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			page.stkSecurityInfo.Visibility = Visibility.Visible;
 			char[] blank = new char[0];
@@ -453,7 +453,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Shows the user and group restriction controls and ends the run.
 		/// </summary>
-		private static void ChannelSinkChainWaitForFullGCApproach(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void ShowRestrictionControls(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			page.stkRestrictionAccessInfo.Visibility = Visibility.Visible;
 			exit = 0;
@@ -462,7 +462,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A value that is not empty leads to state 16 (1 * 3 + 13), and an empty one to state 13.
 		/// </summary>
-		private static void NotCurrentlyProcessingCreateActContextParametersSource(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnProgramHash(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramHash;
 			char[] empty = new char[0];
@@ -472,7 +472,7 @@ namespace ASAP_Configurator.Pages
 			next = branch * 3 + 13;
 		}
 
-		private static void getViewAccessControlIsinst(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchBeforeOncePerComputer(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
 			int target = branch * 13 + 4;
@@ -482,7 +482,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Writes false to this setting and ends the run.
 		/// </summary>
-		private static void IsByRefLikeAttributeAction(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void ClearNotElevated(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.NotElevated = false;
 			exit = 0;
@@ -491,7 +491,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Loads the stored path into the working text and continues at state 32.
 		/// </summary>
-		private static void FBindablegetRequiredContract(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void TakeStoredPathForCheck(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ProgramPath;
 			text = value;
@@ -501,7 +501,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// An empty version value goes to state 13, and any other value to state 12.
 		/// </summary>
-		private static void AppDomainManagerInitializationOptionsSTOREASSEMBLYFILESTATUSFLAGPRESENT(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnProgramVersion(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
@@ -515,7 +515,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Unchecked or null moves to state 44, checked moves to state 43.
 		/// </summary>
-		private static void IBindableVectorEVENTACTIVITYCTRLGETSETID(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void BranchOnRelativePathChecked(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			bool? isChecked = page.chkConvertProgramPathRelativeECFFile.IsChecked;
 			flag = isChecked;
@@ -527,7 +527,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Modal dialog: anything but OK goes to state 76 (1 * 2 + 74), and OK goes to state 74.
 		/// </summary>
-		private static void getIsNumericScalargetIsOptional(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void EditGroups(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			bool? dialogResult = new GroupListDialog().ShowDialog();
 			flag = dialogResult;
@@ -536,7 +536,7 @@ namespace ASAP_Configurator.Pages
 			next = target;
 		}
 
-		private static void getIsAppEarlierThanSilverlightTop(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
+		private static void ClearOncePerComputer(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
 			Settings.SettingsFile.ExecuteOnlyOncePerComputer = false;
 			exit = 0;
@@ -545,7 +545,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A cleared flag moves to state 27, a set flag to state 26.
 		/// </summary>
-		private static void SetDataCreateEncryptor(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnRestriction(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
 			int target = branch * 1 + 26;
@@ -556,7 +556,7 @@ namespace ASAP_Configurator.Pages
 		/// Stores the path in the working text before passing it on, so later steps see the same
 		/// value. Then a version that is not empty goes to state 34 and an empty one to state 33.
 		/// </summary>
-		private static void AutoLayoutStatic(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void ReadChosenProgram(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramPath;
 			ProgramFileDetails.Reader.ReadIntoSettings(text = value);
@@ -569,7 +569,7 @@ namespace ASAP_Configurator.Pages
 			next = target;
 		}
 
-		private static void getPropertyTokengetRequestedPermissions(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchOnOncePerComputer(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.ExecuteOnlyOncePerComputer) ? 1 : 0;
 			int target = branch * 1 + 19;
@@ -579,7 +579,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// An empty version value goes to state 39, and any other value to state 38.
 		/// </summary>
-		private static void CurrentlyExecutingTaskCountPropertyInArray(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void BranchOnVersionForCheck(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
@@ -594,7 +594,7 @@ namespace ASAP_Configurator.Pages
 		/// Unticks the restriction box first. The flag then picks state 27 when cleared and 26 when
 		/// set.
 		/// </summary>
-		private static void LPArrayAllowPartiallyTrustedCallersAttribute(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void RestoreRestriction(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			page.chkRestrictAccess.IsChecked = false;
 			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
@@ -605,14 +605,14 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A cleared flag moves to state 61, a set flag to state 60.
 		/// </summary>
-		private static void IDRolesetWrite(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
+		private static void BranchOnRestrictSetting(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
 			int target = branch * 1 + 60;
 			next = target;
 		}
 
-		private static void KeyDataParallelFor(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void BranchOnPublisher(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			string value = Settings.SettingsFile.ChosenProgramPublisher;
 			char[] empty = new char[0];
@@ -626,7 +626,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// An empty size value goes to state 13 (1 * 2 + 11), and any other value to state 11.
 		/// </summary>
-		private static void InstantiationArgsOpenBaseKey(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void ReadProgramFile(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			ProgramFileDetails.Reader.ReadIntoSettings(text);
 			string value = Settings.SettingsFile.ChosenProgramSize;
@@ -638,7 +638,7 @@ namespace ASAP_Configurator.Pages
 			next = target;
 		}
 
-		private static void FastCallGetKeyAlgorithmParameters(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
+		private static void BranchAfterUsersRefused(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
 			int target = branch * 1 + 71;
@@ -648,7 +648,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// A cleared flag moves to state 24, a set flag to state 23.
 		/// </summary>
-		private static void EmailhashCode(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
+		private static void BranchWhenNotRelative(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.DiscretionaryAclDefaultedRuntimeTypeCache) ? 1 : 0;
 			int target = branch * 1 + 23;
@@ -659,7 +659,7 @@ namespace ASAP_Configurator.Pages
 		/// Writes a fixed four-character version string before the publisher check. The step then
 		/// goes to state 36 when the publisher value is not empty and to state 35 when it is.
 		/// </summary>
-		private static void PolicyStatementAttributegetAllLocalFiles(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
+		private static void SetFixedVersion(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
 			object chars = (buffer = new char[4]);
 			((char[])chars)[0] = (char)(48 ^ 29);
@@ -678,7 +678,7 @@ namespace ASAP_Configurator.Pages
 		/// <summary>
 		/// Terminal step: exit 0 ends the run with no side effects.
 		/// </summary>
-		private static void GetSizegetChannelScheme(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, pageWizardAdvancedOptions page)
+		private static void EndPageChange(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			exit = 0;
 		}
