@@ -31,8 +31,7 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramHash;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
+			buffer = empty;
 			// The comparison result is 0 or 1, so 1 * 1 + 39 gives state 40 and 0 gives state 39.
 			next = branch * 1 + 39;
 		}
@@ -73,8 +72,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnProgramSigned(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			int branch = (ProgramSignature.SignatureCheck.IsSigned(Settings.SettingsFile.ChosenProgramPath) ? 1 : 0) * 3 + 53;
-			next = branch;
+			next = (ProgramSignature.SignatureCheck.IsSigned(Settings.SettingsFile.ChosenProgramPath) ? 1 : 0) * 3 + 53;
 		}
 
 		/// <summary>
@@ -131,8 +129,7 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
+			buffer = empty;
 			next = branch * 1 + 33;
 		}
 
@@ -144,8 +141,7 @@ namespace ASAP_Configurator.Pages
 		{
 			page.chkConvertProgramPathRelativeECFFile.IsChecked = false;
 			// 1 * 1 + 22 = 23 when the flag is set, 0 + 22 = 22 otherwise.
-			int branch = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
-			next = branch;
+			next = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
 		}
 
 		private static void DropSignatureRequirement(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
@@ -163,8 +159,7 @@ namespace ASAP_Configurator.Pages
 			page.chkSecurity.IsEnabled = true;
 			page.chkConvertProgramPathRelativeECFFile.IsEnabled = true;
 			int branch = (!Settings.SettingsFile.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
-			int target = branch * 13 + 4;
-			next = target;
+			next = branch * 13 + 4;
 		}
 
 		/// <summary>
@@ -173,11 +168,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnSecurityChecked(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			bool? isChecked = page.chkSecurity.IsChecked;
-			flag = isChecked;
+			flag = page.chkSecurity.IsChecked;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 12 + 29;
-			next = target;
+			next = branch * 12 + 29;
 		}
 
 		/// <summary>
@@ -198,8 +191,7 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramSize;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
+			buffer = empty;
 			next = branch * 2 + 37;
 		}
 
@@ -229,11 +221,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnOncePerComputerChecked(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			bool? isChecked = page.chkExecuteOnlyOncePerPC.IsChecked;
-			flag = isChecked;
+			flag = page.chkExecuteOnlyOncePerPC.IsChecked;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 1 + 46;
-			next = target;
+			next = branch * 1 + 46;
 		}
 
 		/// <summary>
@@ -264,11 +254,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnRestrictChecked(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			bool? isChecked = page.chkRestrictAccess.IsChecked;
-			flag = isChecked;
+			flag = page.chkRestrictAccess.IsChecked;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 3 + 59;
-			next = target;
+			next = branch * 3 + 59;
 		}
 
 		/// <summary>
@@ -277,8 +265,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnRelativePath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
-			next = branch;
+			next = (Settings.SettingsFile.ProgramPathRelative ? 1 : 0) * 1 + 22;
 		}
 
 		/// <summary>
@@ -287,11 +274,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void EditUsers(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			bool? dialogResult = new UserListDialog().ShowDialog();
-			flag = dialogResult;
+			flag = new UserListDialog().ShowDialog();
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 2 + 68;
-			next = target;
+			next = branch * 2 + 68;
 		}
 
 		/// <summary>
@@ -308,8 +293,7 @@ namespace ASAP_Configurator.Pages
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			buffer = empty;
-			int target = branch * 1 + 5;
-			next = target;
+			next = branch * 1 + 5;
 		}
 
 		/// <summary>
@@ -318,8 +302,7 @@ namespace ASAP_Configurator.Pages
 		private static void BranchAfterGroupsRefused(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
-			int target = branch * 1 + 77;
-			next = target;
+			next = branch * 1 + 77;
 		}
 
 		/// <summary>
@@ -328,8 +311,7 @@ namespace ASAP_Configurator.Pages
 		private static void BranchAfterGroupsAccepted(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
-			int target = branch * 3 + 75;
-			next = target;
+			next = branch * 3 + 75;
 		}
 
 		/// <summary>
@@ -341,8 +323,7 @@ namespace ASAP_Configurator.Pages
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			buffer = empty;
-			int target = branch * 1 + 51;
-			next = target;
+			next = branch * 1 + 51;
 		}
 
 		/// <summary>
@@ -351,8 +332,7 @@ namespace ASAP_Configurator.Pages
 		private static void BranchAfterUsersAccepted(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
-			int target = branch * 3 + 69;
-			next = target;
+			next = branch * 3 + 69;
 		}
 
 		/// <summary>
@@ -371,11 +351,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnSignedChecked(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
-			bool? isChecked = page.chkApplicationMustBeSigned.IsChecked;
-			flag = isChecked;
+			flag = page.chkApplicationMustBeSigned.IsChecked;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 7 + 50;
-			next = target;
+			next = branch * 7 + 50;
 		}
 
 		/// <summary>
@@ -391,8 +369,7 @@ namespace ASAP_Configurator.Pages
 
 		private static void BranchOnStatusImages(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			int branch = (Settings.SettingsFile.LdvirtftnSerialNumber ? 1 : 0) * 1 + 14;
-			next = branch;
+			next = (Settings.SettingsFile.LdvirtftnSerialNumber ? 1 : 0) * 1 + 14;
 		}
 
 		/// <summary>
@@ -411,8 +388,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void StoreNotElevated(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			bool? isChecked = page.chkNotElevated.IsChecked;
-			flag = isChecked;
+			flag = page.chkNotElevated.IsChecked;
 			Settings.SettingsFile.NotElevated = flag.GetValueOrDefault();
 			exit = 0;
 		}
@@ -427,8 +403,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void TakeStoredProgramPath(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.ProgramPath;
-			text = value;
+			text = Settings.SettingsFile.ProgramPath;
 			next = 7;
 		}
 
@@ -446,8 +421,7 @@ namespace ASAP_Configurator.Pages
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
 			buffer = empty;
-			int target = branch * 1 + 30;
-			next = target;
+			next = branch * 1 + 30;
 		}
 
 		/// <summary>
@@ -467,16 +441,14 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramHash;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
+			buffer = empty;
 			next = branch * 3 + 13;
 		}
 
 		private static void BranchBeforeOncePerComputer(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.ClientChannelSinkStackgetSequencePointCount) ? 1 : 0;
-			int target = branch * 13 + 4;
-			next = target;
+			next = branch * 13 + 4;
 		}
 
 		/// <summary>
@@ -493,8 +465,7 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void TakeStoredPathForCheck(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
 		{
-			string value = Settings.SettingsFile.ProgramPath;
-			text = value;
+			text = Settings.SettingsFile.ProgramPath;
 			next = 32;
 		}
 
@@ -506,10 +477,8 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
-			int target = branch * 1 + 12;
-			next = target;
+			buffer = empty;
+			next = branch * 1 + 12;
 		}
 
 		/// <summary>
@@ -517,11 +486,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void BranchOnRelativePathChecked(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
 		{
-			bool? isChecked = page.chkConvertProgramPathRelativeECFFile.IsChecked;
-			flag = isChecked;
+			flag = page.chkConvertProgramPathRelativeECFFile.IsChecked;
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 1 + 43;
-			next = target;
+			next = branch * 1 + 43;
 		}
 
 		/// <summary>
@@ -529,11 +496,9 @@ namespace ASAP_Configurator.Pages
 		/// </summary>
 		private static void EditGroups(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
-			bool? dialogResult = new GroupListDialog().ShowDialog();
-			flag = dialogResult;
+			flag = new GroupListDialog().ShowDialog();
 			int branch = (!flag.GetValueOrDefault()) ? 1 : 0;
-			int target = branch * 2 + 74;
-			next = target;
+			next = branch * 2 + 74;
 		}
 
 		private static void ClearOncePerComputer(ref int next, ref int exit, ref int resume, ref bool? flag, pageWizardAdvancedOptions page)
@@ -548,8 +513,7 @@ namespace ASAP_Configurator.Pages
 		private static void BranchOnRestriction(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
-			int target = branch * 1 + 26;
-			next = target;
+			next = branch * 1 + 26;
 		}
 
 		/// <summary>
@@ -563,17 +527,14 @@ namespace ASAP_Configurator.Pages
 			string version = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (version != new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
-			int target = branch * 1 + 33;
-			next = target;
+			buffer = empty;
+			next = branch * 1 + 33;
 		}
 
 		private static void BranchOnOncePerComputer(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.ExecuteOnlyOncePerComputer) ? 1 : 0;
-			int target = branch * 1 + 19;
-			next = target;
+			next = branch * 1 + 19;
 		}
 
 		/// <summary>
@@ -584,10 +545,8 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramVersion;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
-			int target = branch * 1 + 38;
-			next = target;
+			buffer = empty;
+			next = branch * 1 + 38;
 		}
 
 		/// <summary>
@@ -598,8 +557,7 @@ namespace ASAP_Configurator.Pages
 		{
 			page.chkRestrictAccess.IsChecked = false;
 			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
-			int target = branch * 1 + 26;
-			next = target;
+			next = branch * 1 + 26;
 		}
 
 		/// <summary>
@@ -608,8 +566,7 @@ namespace ASAP_Configurator.Pages
 		private static void BranchOnRestrictSetting(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.RestrictAccess) ? 1 : 0;
-			int target = branch * 1 + 60;
-			next = target;
+			next = branch * 1 + 60;
 		}
 
 		private static void BranchOnPublisher(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer, ref string text, pageWizardAdvancedOptions page)
@@ -617,10 +574,8 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramPublisher;
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
-			int target = branch * 1 + 35;
-			next = target;
+			buffer = empty;
+			next = branch * 1 + 35;
 		}
 
 		/// <summary>
@@ -632,17 +587,14 @@ namespace ASAP_Configurator.Pages
 			string value = Settings.SettingsFile.ChosenProgramSize;
 			char[] empty = new char[0];
 			int branch = (value == new string(empty)) ? 1 : 0;
-			object boxed;
-			buffer = boxed = empty;
-			int target = branch * 2 + 11;
-			next = target;
+			buffer = empty;
+			next = branch * 2 + 11;
 		}
 
 		private static void BranchAfterUsersRefused(ref int next, ref int exit, ref int resume, ref bool? flag, ref object buffer)
 		{
 			int branch = (!Settings.SettingsFile.TypeLoadExceptionHolderCreateMessageSink) ? 1 : 0;
-			int target = branch * 1 + 71;
-			next = target;
+			next = branch * 1 + 71;
 		}
 
 		/// <summary>
@@ -651,8 +603,7 @@ namespace ASAP_Configurator.Pages
 		private static void BranchWhenNotRelative(ref int next, ref int exit, ref int resume, System.Exception error, ref object buffer, ref string text, ref System.Exception caught, pageWizardAdvancedOptions page)
 		{
 			int branch = (!Settings.SettingsFile.DiscretionaryAclDefaultedRuntimeTypeCache) ? 1 : 0;
-			int target = branch * 1 + 23;
-			next = target;
+			next = branch * 1 + 23;
 		}
 
 		/// <summary>
@@ -671,8 +622,7 @@ namespace ASAP_Configurator.Pages
 			char[] empty = new char[0];
 			int branch = (value != new string(empty)) ? 1 : 0;
 			buffer = empty;
-			int target = branch * 1 + 35;
-			next = target;
+			next = branch * 1 + 35;
 		}
 
 		/// <summary>
