@@ -28,7 +28,7 @@ namespace ASAP_Configurator.Classes
             /// <paramref name="to"/> is faded in as well: Back hides that page (Opacity 0) before
             /// it gives it back its own view.
             /// </summary>
-            public static void secondaryAnimationTarget(Control from, Control to, Direction direction = Direction.Forward, bool fadeInHostPage = false)
+            public static void Transition(Control from, Control to, Direction direction = Direction.Forward, bool fadeInHostPage = false)
             {
                 if (to == null)
                 {

@@ -37,7 +37,7 @@ namespace ASAP_Configurator.Pages
             frame.Navigate(new pageWizardAlternativeCredentials());
             Asap.currentPageControl = Content as Control;
             Content = frame;
-            Animation.State.secondaryAnimationTarget(Asap.currentPageControl, frame, direction);
+            Animation.State.Transition(Asap.currentPageControl, frame, direction);
         }
 
         private void btnNext_Click(object sender, RoutedEventArgs e)
@@ -52,7 +52,7 @@ namespace ASAP_Configurator.Pages
             Asap.pgWizardCentralize.Opacity = 0.0f;
             Asap.currentPageControl = Content as Control;
             Content = Asap.pgWizardCentralize.DataContext;
-            Animation.State.secondaryAnimationTarget(Asap.currentPageControl, Asap.pgWizardCentralize.DataContext as Control);
+            Animation.State.Transition(Asap.currentPageControl, Asap.pgWizardCentralize.DataContext as Control);
         }
 
         /// <summary>

@@ -384,7 +384,7 @@ namespace ASAP_Configurator.Pages
 			Page host = (Page)((FrameworkElement)page.DataContext).Parent;
 			Asap.currentPageControl = host.Content as Control;
 			host.Content = Asap.pgWizardCentralize.DataContext;
-			Animation.State.secondaryAnimationTarget(Asap.currentPageControl, Asap.pgWizardCentralize.DataContext as Control, Animation.Direction.Backward);
+			Animation.State.Transition(Asap.currentPageControl, Asap.pgWizardCentralize.DataContext as Control, Animation.Direction.Backward);
 			exit = 4;
 			resume = 65;
 		}

@@ -107,9 +107,9 @@ namespace ASAP_Configurator.Pages
             //Redirect Back
             PageWizardCredentials.credentialsComputed = PageWizardCredentials.CredentialsScenario.BasicUser;
             Asap.pgWizardCredentials.Opacity = 0.0f;
-            Asap.currentPageControl = ((Page)Asap.pgWizardCredentials).Content as Control;
-            ((Page)Asap.pgWizardCredentials).Content = Asap.pgWizardCredentials.DataContext;
-            Animation.State.secondaryAnimationTarget(Asap.currentPageControl, Asap.pgWizardCredentials.DataContext as Control, Animation.Direction.Backward, true);
+            Asap.currentPageControl = Asap.pgWizardCredentials.Content as Control;
+            Asap.pgWizardCredentials.Content = Asap.pgWizardCredentials.DataContext;
+            Animation.State.Transition(Asap.currentPageControl, Asap.pgWizardCredentials.DataContext as Control, Animation.Direction.Backward, true);
         }
         /// <summary>
         /// When the next button is clicked
@@ -199,9 +199,9 @@ namespace ASAP_Configurator.Pages
                 //Next page
                 Asap.pgWizardCentralize = new pageWizardCentralize();
                 Asap.pgWizardCentralize.Opacity = 0.0f;
-                Asap.currentPageControl = ((Page)this).Content as Control;
-                ((Page)this).Content = Asap.pgWizardCentralize.DataContext;
-                Animation.State.secondaryAnimationTarget(Asap.currentPageControl, Asap.pgWizardCentralize.DataContext as Control);
+                Asap.currentPageControl = Content as Control;
+                Content = Asap.pgWizardCentralize.DataContext;
+                Animation.State.Transition(Asap.currentPageControl, Asap.pgWizardCentralize.DataContext as Control);
             }
         }
         /// <summary>

@@ -27,7 +27,7 @@ namespace ASAP_Configurator.Pages
             Asap.pgWizardCredentials.Opacity = 0.0f;
             Asap.currentPageControl = Asap.pgWizardCredentials.Content as Control;
             Asap.pgWizardCredentials.Content = Asap.pgWizardCredentials.DataContext;
-            Animation.State.secondaryAnimationTarget(Asap.currentPageControl, Asap.pgWizardCredentials.DataContext as Control, Animation.Direction.Backward, true);
+            Animation.State.Transition(Asap.currentPageControl, Asap.pgWizardCredentials.DataContext as Control, Animation.Direction.Backward, true);
         }
 
         private void btnNext_Click(object sender, RoutedEventArgs e)
@@ -36,7 +36,7 @@ namespace ASAP_Configurator.Pages
             Page host = (Page)((FrameworkElement)DataContext).Parent;
             Asap.currentPageControl = host.Content as Control;
             host.Content = advancedOptions.DataContext;
-            Animation.State.secondaryAnimationTarget(Asap.currentPageControl, advancedOptions.DataContext as Control);
+            Animation.State.Transition(Asap.currentPageControl, advancedOptions.DataContext as Control);
         }
     }
 }

@@ -59,8 +59,8 @@ namespace ASAP_Configurator.Pages
                 MainWindow mainWin = (MainWindow)Window.GetWindow(this);
                 // Only a non-blank description is stored before leaving. Whitespace inside it and
                 // around it is kept as typed.
-                MainWindowPage wizardPage = new MainWindowPage();
-                wizardPage.Show();
+                MainWindowPage homeWindow = new MainWindowPage();
+                homeWindow.Show();
                 mainWin.Close();
             }
         }
@@ -72,8 +72,8 @@ namespace ASAP_Configurator.Pages
         {
             // Return to the home page
             MainWindow mainWin = (MainWindow)Window.GetWindow(this);
-            MainWindowPage wizardPage = new MainWindowPage();
-            wizardPage.Show();
+            MainWindowPage homeWindow = new MainWindowPage();
+            homeWindow.Show();
             mainWin.Close();
         }
 

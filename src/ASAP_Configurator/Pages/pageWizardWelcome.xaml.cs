@@ -54,8 +54,8 @@ namespace ASAP_Configurator.Pages
                     MainWindow mainWin = (MainWindow)Window.GetWindow(this);
                     // The editor is shown before the host closes. Closing first could end the
                     // application if it is the last open window.
-                    MainWindowPage wizardPage = new MainWindowPage();
-                    wizardPage.Show();
+                    MainWindowPage homeWindow = new MainWindowPage();
+                    homeWindow.Show();
                     // The cast assumes this page is hosted in a MainWindow. Any other host throws
                     // InvalidCastException here.
                     mainWin.Close();
@@ -68,8 +68,8 @@ namespace ASAP_Configurator.Pages
             // Show the wizard dialog
             MainWindow mainWin = (MainWindow)Window.GetWindow(this);
             // Same show-then-close order as the other buttons.
-            WizardWindowPage wizardPage = new WizardWindowPage();
-            wizardPage.Show();
+            WizardWindowPage wizardWindow = new WizardWindowPage();
+            wizardWindow.Show();
             mainWin.Close();
         }
 
@@ -77,8 +77,8 @@ namespace ASAP_Configurator.Pages
         {
             // Navigate back to the home page
             MainWindow mainWin = (MainWindow)Window.GetWindow(this);
-            MainWindowPage wizardPage = new MainWindowPage();
-            wizardPage.Show();
+            MainWindowPage homeWindow = new MainWindowPage();
+            homeWindow.Show();
             mainWin.Close();
         }
     }
