@@ -16,8 +16,7 @@ namespace ASAP_Suite.Cryptography
         }
 
         /// <summary>
-        /// Table of native-sized entries shared by the whole class; nothing in this file writes or
-        /// reads it.
+        /// The step methods, one entry per state; FillStepTable fills it and both routines read it.
         /// </summary>
         static nint[] stepTable;
 

@@ -101,7 +101,7 @@ namespace ASAP_Configurator.Pages.Settings
         public static string CancelFileLoadFrom = null!;
         public static int IDependentOSMetadataEntryEndfinally;
         /// <summary>
-        /// Lookup table for the step methods. Its contents are filled in outside this listing, so
+        /// Lookup table for the step methods. Its contents are filled in by the static constructor, so
         /// the state numbers the steps write must keep matching its layout.
         /// </summary>
         static nint[] stepTable = null!;
